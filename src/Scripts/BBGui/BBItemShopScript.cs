@@ -1,0 +1,292 @@
+using UnityEngine;
+
+using G = GuiScript;
+using A = GuiScript._activePanel;
+using T = CommonEventDataScript;
+
+namespace BBGuiExtensions
+{
+    public static class BBItemShopScript
+    {
+        public static void ShowItemShopScreen(this G p_gs)
+        {
+            GUI.Box(p_gs.bbRects[0],string.Empty,"GoodiesBg");
+
+            /* TIER 1 TOOLBAR */
+            p_gs.Tier1Toolbar = GUI.Toolbar(p_gs.bbRects[89], p_gs.Tier1Toolbar
+                                            , p_gs.tier1Content,"btnGrey");
+            switch(p_gs.Tier1Toolbar){
+                case 0:
+                
+                    p_gs.Tier2Toolbar = GUI.Toolbar(p_gs.bbRects[16],p_gs.Tier2Toolbar,
+                                                    p_gs.tier2Content, "btnGrey");
+                    switch(p_gs.Tier2Toolbar){
+                        case 0:
+                            GUI.BeginGroup(p_gs.bbRects[54]);//ball sub category
+                            int totBalls   = ItemListScript.buyableBallIDArray.Length;
+                            int j = 0;
+
+                            foreach(Rect rect in p_gs.gEqpItmRects)
+                            {
+                                if(totBalls > j + 4*p_gs.NavShopBall){
+                                    int ballNo = ItemListScript.buyableBallIDArray[j + 4*p_gs.NavShopBall];
+
+                                    ItemObjectScript item
+                                        = ItemListScript.virtualItemsCollection[ballNo];
+
+                                    GUI.BeginGroup(rect,string.Empty,"box");
+
+                                    GUI.Box(p_gs.bbRects[59]
+                                            ,string.Empty
+                                            ,p_gs.itemShopTextures[item.ID]);
+
+                                    GUI.Label(p_gs.bbRects[60], item.itemName);
+
+                                    GUI.Label(p_gs.bbRects[61], "" + item.price);
+                                    if(!item.isUnlocked){
+                                        if(GUI.Button(p_gs.bbRects[62],
+                                                   p_gs.bbStrings[EvtarelExtValues.id.btn_buy],
+                                                   "btnMain"))
+                                        {
+                                            p_gs.BuyingItem = item.ID;
+                                            p_gs.CurrentState = A.State.BuyBall;
+                                        }
+                                    }else{
+                                        GUI.Box(p_gs.bbRects[63], string.Empty, "MineMisc");
+                                    }
+                                    GUI.EndGroup();
+                                    j++;
+                                }
+                            }
+                            GUI.EndGroup();
+                            if (p_gs.NavShopBall > 0)
+                                if(GUI.Button(p_gs.bbRects[71],"", "Arrow2Btn")){
+                                    p_gs.NavShopBall--;
+                                }
+                            if (p_gs.NavShopBall < 3)
+                                if(GUI.Button(p_gs.bbRects[72],"", "ArrowBtn")){
+                                    p_gs.NavShopBall++;
+                                }
+                        break;
+                        case 1:
+                            GUI.BeginGroup(p_gs.bbRects[54]);//court sub category
+                            int totBaloncestos = ItemListScript.buyableCourtIDArray.Length;
+                            int k = 0;
+
+                            foreach(Rect rect in p_gs.gEqpItmRects)
+                            {
+                                if(totBaloncestos > k + 4*p_gs.NavShopCourt){
+                                    int courtNo = ItemListScript.buyableCourtIDArray[k + 4*p_gs.NavShopCourt];
+
+                                    ItemObjectScript item
+                                        = ItemListScript.virtualItemsCollection[courtNo];
+
+                                    GUI.BeginGroup(rect,string.Empty,"box");
+
+                                    GUI.Box(p_gs.bbRects[59]
+                                            ,string.Empty
+                                            ,p_gs.itemShopTextures[item.ID]);
+
+                                    GUI.Label(p_gs.bbRects[60], item.itemName);
+                                    GUI.Label(p_gs.bbRects[61], "" + item.price);
+                                    if(!item.isUnlocked){
+                                        if(GUI.Button(p_gs.bbRects[62],
+                                                   p_gs.bbStrings[EvtarelExtValues.id.btn_buy],
+                                                   "btnMain"))
+                                        {
+                                            p_gs.BuyingItem = item.ID;
+                                            p_gs.CurrentState = A.State.BuyCourt;
+                                        }
+                                    }else{
+                                        GUI.Box(p_gs.bbRects[63], string.Empty, "MineMisc");
+                                    }
+                                    GUI.EndGroup();
+                                    k++;
+                                }
+                            }
+                            GUI.EndGroup();
+
+                            if (p_gs.NavShopCourt > 0)
+                                if(GUI.Button(p_gs.bbRects[71],"", "Arrow2Btn")){
+                                    p_gs.NavShopCourt--;
+                                }
+                            if (p_gs.NavShopCourt< 1)
+                                if(GUI.Button(p_gs.bbRects[72],"", "ArrowBtn")){
+                                    p_gs.NavShopCourt++;
+                                }
+                        break;
+                    }
+                break;
+                case 1:
+                    GUI.BeginGroup(p_gs.bbRects[53]);
+
+                    /* BIG RING */
+                    GUI.BeginGroup(p_gs.gPowItmRects[0], string.Empty, "box");
+
+                    GUI.Box(p_gs.bbRects[64], string.Empty, "BigRingPowup");
+                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_bigring]);
+                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2003].price);
+
+                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    int level =  ItemManagerScript.GetPowerUpLevel(2003);
+                    GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.EndGroup(); //upgrade stage
+
+                    if(level < 3){
+                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                            p_gs.BuyingItem = 2003;
+                            p_gs.CurrentState = A.State.BuyPowup;
+                        }
+                    }else{
+                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                    }
+
+                    GUI.EndGroup();//container
+
+                    /* SLOWTIME */
+                    GUI.BeginGroup(p_gs.gPowItmRects[1], string.Empty, "box");
+
+                    GUI.Box(p_gs.bbRects[64], string.Empty, "SlowtimePowup");
+                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_slowtime]);
+                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2002].price);
+
+                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    level =  ItemManagerScript.GetPowerUpLevel(2002);
+                    GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.EndGroup(); //upgrade stage
+
+                    if(level < 3){
+                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                            p_gs.BuyingItem = 2002;
+                            p_gs.CurrentState = A.State.BuyPowup;
+                        }
+                    }else{
+                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                    }
+
+                    GUI.EndGroup();//container
+
+                    /* SMALLBALL */
+                    GUI.BeginGroup(p_gs.gPowItmRects[2], string.Empty, "box");
+
+                    GUI.Box(p_gs.bbRects[64], string.Empty, "SmallballPowup");
+                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_smallball]);
+                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2001].price);
+
+                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    level =  ItemManagerScript.GetPowerUpLevel(2001);
+                    GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.EndGroup(); //upgrade stage
+
+                    if(level < 3){
+                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                            p_gs.BuyingItem = 2001;
+                            p_gs.CurrentState = A.State.BuyPowup;
+                        }
+                    }else{
+                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                    }
+
+                    GUI.EndGroup();//container
+
+                    /* TELEBALL */
+                    GUI.BeginGroup(p_gs.gPowItmRects[3], string.Empty, "box");
+
+                    GUI.Box(p_gs.bbRects[64], string.Empty, "TeleportPowup");
+                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_teleball]);
+                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2004].price);
+
+                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    level =  ItemManagerScript.GetPowerUpLevel(2004);
+                    GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
+                    GUI.EndGroup(); //upgrade stage
+
+                    if(level < 3){
+                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                            p_gs.BuyingItem = 2004;
+                            p_gs.CurrentState = A.State.BuyPowup;
+                        }
+                    }else{
+                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                    }
+
+                    GUI.EndGroup();//container
+
+                    GUI.EndGroup();//container
+
+                break;
+            }
+
+            /* CURRENCY */
+            GUI.Box(p_gs.bbRects[90],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
+
+
+            if(GUI.Button(p_gs.bbRects[49], "", "BackBtn")){
+                if(!ArcadeGamePropsScript.isInGameAds)
+                    p_gs.CurrentState = A.State.Entry;
+                p_gs.DispatchEvent((System.Object)T.GuiEventMainMenuData.BackFromGoodies);
+                ItemManagerScript.SyncItems();
+            }
+        }
+
+        public static void ShowBuyTixScreen(this G p_gs){
+        }
+        public static void PurchaseItemAtIndex(int p_index){
+
+        }
+        public static void ShowConfirmBuyScreen(this G p_gs)
+        {
+            GUI.Box(p_gs.bbRects[0],string.Empty, "GoodiesBg");
+
+            GUI.BeginGroup(p_gs.bbRects[91],"\n\nDo you want to purchase this?", "ObjScreenBg");
+            if(GUI.Button(p_gs.bbRects[92], p_gs.bbStrings[EvtarelExtValues.id.btn_buy], "BtnMain")){
+                switch(p_gs.CurrentState)
+                {
+                    case A.State.BuyPowup:
+                        ItemManagerScript.AddPowerUpLevel (p_gs.BuyingItem);
+                    break;
+                    default:
+                        ItemManagerScript.BuyItem(p_gs.BuyingItem);
+                    break;
+                }
+                p_gs.CurrentState = A.State.ItemShop;
+            }else if(GUI.Button(p_gs.bbRects[93], p_gs.bbStrings[EvtarelExtValues.id.mnu_btn_cancel],"BtnMain")){
+                p_gs.CurrentState = A.State.ItemShop;
+            }
+
+            GUI.EndGroup();
+        }
+
+        public static void ShowSuccessfulBuy(this G p_gs)
+        {
+            switch(p_gs.CurrentState){
+                case A.State.SuccessBuyFullGame:
+                    GUI.Box(p_gs.bbRects[0],string.Empty, "MainMenuBg");
+                    GUI.BeginGroup(p_gs.bbRects[91],"\n\nThanks for buying the Full Game!", "ObjScreenBg");
+                    if(GUI.Button(p_gs.bbRects[94], p_gs.bbStrings[EvtarelExtValues.id.btn_ok], "btnMain")){
+                        MainCoreScript.itemSuccesfullyBought = string.Empty;
+                        p_gs.CurrentState = A.State.Entry;
+                    }
+                    GUI.EndGroup();
+                    break;
+                case A.State.SuccessBuyTicket:
+                    GUI.Box(p_gs.bbRects[0],string.Empty, "GoodiesBg");
+                    GUI.BeginGroup(p_gs.bbRects[91],"\n\nTransaction Successful!", "ObjScreenBg");
+                    if(GUI.Button(p_gs.bbRects[94], p_gs.bbStrings[EvtarelExtValues.id.btn_ok], "btnMain")){
+                        MainCoreScript.itemSuccesfullyBought = string.Empty;
+                        p_gs.CurrentState = A.State.ItemShop;
+                    }
+                    GUI.EndGroup();
+                    break;
+            }
+        }
+    }
+}

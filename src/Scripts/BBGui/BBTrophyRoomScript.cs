@@ -1,0 +1,82 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using G = GuiScript;
+using A = GuiScript._activePanel;
+
+using AM = AchievementManagerScript;
+
+
+namespace BBGuiExtensions
+{
+    public static class BBTrophyRoomScript
+    {
+        private static Vector2 m_scrollView = Vector2.zero;
+
+        private static Hashtable m_achievmentList = AM.GetAllAchievements();
+        private static string[] myAchievements = AM.allAchievements;
+        private static bool shown = false;
+
+        static Texture2D m_trophy1 = (Resources.Load("textures/TrophyUnlockedTexture") as Texture2D);
+        static Texture2D m_trophy2 = (Resources.Load("textures/TrophyLockedTexture") as Texture2D);
+
+        static bool showDescript = false;
+        static string itemTitle = string.Empty;
+        static string itemDescript = string.Empty;
+
+        public static void ShowTrophyRoom(this G p_script)
+        {
+            GUI.Box(p_script.bbRects[0], string.Empty, "TrophyRoomBg");
+            int count = 0;
+
+            //prepare scroll panel
+                m_scrollView = GUI.BeginScrollView(p_script.bbRects[30], m_scrollView, p_script.bbRects[38], false, true);
+                GUI.Box (p_script.bbRects[38], string.Empty);
+                //prepare brand shelf
+                foreach(Rect rect in p_script.tShelfRects){
+                    GUI.Box(rect,string.Empty,"EquipShelfMisc");
+                }
+                    //prepare equipment
+                    if(!shown){
+                        foreach(Rect rect in p_script.tItmRects){
+                            if(count < m_achievmentList.Count){
+                                AchievementObjectScript ach = (AchievementObjectScript)m_achievmentList[myAchievements[count]];
+                                if(AM.AchievementIsUnlocked(ach.key))
+                                {
+                                    GUI.BeginGroup(rect);
+                                        if(GUI.Button(p_script.bbRects[40], m_trophy1, ""))
+                                        {
+                                            showDescript = true;
+                                            itemTitle = ach.title;
+                                            itemDescript = ach.description;
+                                        }
+                                        GUI.Box(p_script.bbRects[41], ach.title,"boxAchv");
+                                    GUI.EndGroup();
+                                }else{
+                                    GUI.BeginGroup(rect);
+                                        if(GUI.Button(p_script.bbRects[40], m_trophy2, ""))
+                                        {
+                                            showDescript = true;
+                                            itemTitle = ach.title;
+                                            itemDescript = ach.description;
+                                        }
+                                        GUI.Box(p_script.bbRects[41], ach.title,"boxAchv");
+                                    GUI.EndGroup();
+                                }
+                                count++;
+                            }
+                        }
+                    GUI.EndScrollView ();
+                    if(GUI.Button(p_script.bbRects[49], "", "BackBtn")){
+                        p_script.CurrentState = A.State.MyStuff;
+                    }
+                    if(Input.GetButtonDown("Fire1")){
+                        if(showDescript)showDescript=false;
+                    }
+                    if(showDescript){
+                        GUI.Box(p_script.bbRects[43],itemTitle + " \n" + itemDescript,"boxAchv");
+                    }
+                    }
+        }
+    }
+}
