@@ -178,6 +178,7 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 
 	public string encode(string p_str)
 	{
+		this.init();
 		TextAsset _loadedTips = Resources.Load(RESOURCE_PATH + this.m_curLang + "/charmap") as TextAsset;
 		if (_loadedTips == null)
 			return p_str;
@@ -220,6 +221,19 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 			return _ret;
 		}
 		return _ret;
+	}
+
+	public T LoadResource<T>(string p_path) where T : UnityEngine.Object
+	{
+		this.init();
+		T _ret = Resources.Load(RESOURCE_PATH + this.m_curLang + "/" + p_path, typeof(T)) as T;
+		if (_ret != null)
+		{
+			return _ret;
+		}
+
+		//ATTEMPT TO LOAD ENGLISH RESOURCE
+		return Resources.Load(RESOURCE_PATH + Languages.EN + "/" + p_path, typeof(T)) as T;
 	}
 
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using G = GuiScript;
-using A = GuiScript._activePanel;
 
 using AM = AchievementManagerScript;
 

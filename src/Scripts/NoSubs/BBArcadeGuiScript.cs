@@ -169,8 +169,8 @@ namespace BBGuiExtensions
 			{
 				switch(p_gs.PowerupState)
 				{
-					case PowState.Standby: 	p_gs.DispatchEvent(CommonEventDataScript.GuiEventArcadeData.Powerup); break;
-					case PowState.Fired: break; //do nothing
+					case A.PowState.Standby: 	p_gs.DispatchEvent(CommonEventDataScript.GuiEventArcadeData.Powerup); break;
+					case A.PowState.Fired: break; //do nothing
 				}
 			}
 			else if(GUI.Button(p_gs.bbRects[5], string.Empty, "PauseBtn"))
@@ -234,7 +234,7 @@ namespace BBGuiExtensions
 			GUI.Label(p_gs.bbRects[17], p_gs.bbStrings[EvtarelExtValues.id.txt_congrats], 		(p_gs.HiRes?"BonusResCongFont":"BonusResCongFontSml"));
 			GUI.Label(p_gs.bbRects[14], p_gs.bbStrings[EvtarelExtValues.id.scrn_arcclr_head], 		(p_gs.HiRes?"GoalTimeFont":"GoalTimeFontSml"));
 			
-			if(p_gs.CurrentState == State.UserNameInput) return; //put nothing under the keyboard's area
+			if(p_gs.CurrentState == A.State.UserNameInput) return; //put nothing under the keyboard's area
 			
 			
 			if(GUI.Button(p_gs.bbRects[18], p_gs.bbStrings[EvtarelExtValues.id.mnu_btn_restart], "btnMain"))
@@ -252,11 +252,11 @@ namespace BBGuiExtensions
 		{
 			GUI.Box(p_gs.bbRects[1], string.Empty, "GameOverBg");
 			
-			if(p_gs.CurrentState == State.UserNameInput) return; //put nothing under the keyboard's area
+			if(p_gs.CurrentState == A.State.UserNameInput) return; //put nothing under the keyboard's area
 
 			switch(p_gs.CurrentState)
 			{
-				case State.GameOver: 	
+				case A.State.GameOver: 	
 					GUI.Label(p_gs.bbRects[15], p_gs.bbStrings[EvtarelExtValues.id.objsrc_label_points] +"\t"+ p_gs.CurrentScore, 			(p_gs.HiRes?"ResultScoreFont":"ResultScoreFontSml"));
 					GUI.Label(p_gs.bbRects[14], p_gs.bbStrings[EvtarelExtValues.id.go_label_total] +"\t\t"+ p_gs.TotalScore, 			(p_gs.HiRes?"ResultTotalFont":"ResultTotalFontSml"));
 					GUI.Label(p_gs.bbRects[13], p_gs.bbStrings[EvtarelExtValues.id.objsrc_label_level] +"\t"+ p_gs.CurrentLevel, 		(p_gs.HiRes?"GameOverLevelFont":"GameOverLevelFontSml"));
@@ -278,7 +278,7 @@ namespace BBGuiExtensions
 					}
 					break;	
 				
-				case State.GameOverChallenge:
+				case A.State.GameOverChallenge:
 					if(GUI.Button(p_gs.bbRects[18], p_gs.bbStrings[EvtarelExtValues.id.mnu_btn_restart], "btnMain"))
 					{
 						p_gs.DispatchEvent(CommonEventDataScript.GuiEventChallengeData.Stack1);

@@ -149,7 +149,7 @@ namespace BBGuiExtensions
 			if(GUI.Button(p_gs.bbRects[49], string.Empty, "BackBtn"))
 			{
 				//back to the locker room
-				p_gs.CurrentState = State.LockerRoom;
+				p_gs.CurrentState = A.State.LockerRoom;
 			}
 			
 		}

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using G = GuiScript;
-using A = GuiScript._activePanel;
 
 namespace BBGuiExtensions
 {

@@ -576,8 +576,8 @@ public class ItemManagerScript : MonoBehaviour
 
         t_itemID = (int)t_itemsArray[t_rand];
         ItemListScript.virtualItemsCollection[t_itemID].isUnlocked = true;
-        int t_item = ItemListScript.virtualItemsCollection[t_itemID].quantity;
-        ItemListScript.virtualItemsCollection[t_itemID].quantity = t_item + 1;
+        int t_itemQuantity = ItemListScript.virtualItemsCollection[t_itemID].quantity;
+        ItemListScript.virtualItemsCollection[t_itemID].quantity = t_itemQuantity + 1;
 
         UnlockItem(t_itemID);
 

@@ -127,7 +127,7 @@ public static class GuiScriptExtensionsScript
         }
         else if (GUI.Button(p_guiScript.bbRects[37], string.Empty, "CloseBtn"))
         {
-            p_guiScript.CurrentState = GuiScript.State.Entry;
+            p_guiScript.CurrentState = A.State.Entry;
         }
     }
     #endregion
