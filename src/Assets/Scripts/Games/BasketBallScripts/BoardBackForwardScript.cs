@@ -1,28 +1,8 @@
 using UnityEngine;
 
-// Moves the ring board back and forth (z) about where it stood when it first moved, while enabled (arcade stage 3).
-public class BoardBackForwardScript : MonoBehaviour {
-	public float m_range = 1.5f;	//farthest distance from the start, each way
-	public float m_speed = 1f;		//units a second
-
-	private Vector3 m_startPosition;
-	private float m_offset;
-	private float m_direction = 1f;
-
-	void Start() {
-		m_startPosition = transform.position;
-	}
-
-	void Update() {
-		m_offset += m_direction * m_speed * Time.deltaTime;
-		if (m_offset > m_range) {
-			m_offset = m_range;
-			m_direction = -1f;
-		} else if (m_offset < -m_range) {
-			m_offset = -m_range;
-			m_direction = 1f;
-		}
-		Vector3 t_position = transform.position;
-		transform.position = new Vector3(t_position.x, t_position.y, m_startPosition.z + m_offset);
+// Moves the ring board back and forth (z) while enabled (arcade stage 3).
+public class BoardBackForwardScript : BoardMovementScript {
+	protected override Vector3 Place(Vector3 p_position, float p_offset) {
+		return new Vector3(p_position.x, p_position.y, m_startPosition.z + p_offset);
 	}
 }
