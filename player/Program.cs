@@ -11,6 +11,7 @@ public static class Player
 	public static int Main(string[] p_args)
 	{
 		string prefs = "playerprefs.txt";
+		ServerComScript.serverUrl = "http://127.0.0.1:8080/";
 		for (int i = 0; i + 1 < p_args.Length; i++)
 		{
 			if (p_args[i] == "--prefs") prefs = p_args[++i];

@@ -9,6 +9,10 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("LoadingScene", BuildLoadingScene);
 		Engine.RegisterScene("MainMenuScene", BuildMainMenuScene);
+		RegisterPracticeScene();
+		RegisterArcadeScene();
+		RegisterChallengeScene();
+		RegisterBuyMode();
 	}
 
 	/// <summary>A game object with its scripts, under a parent when one is given.</summary>
@@ -39,9 +43,10 @@ public static partial class Scenes
 
 	private static void BuildMainMenuScene()
 	{
-		MainCamera(typeof(TimerManagerHandlerScript));
+		MainCamera(typeof(TimerManagerHandlerScript), typeof(ServerComScript));
 		Make("MainCore", null, null, typeof(MainCoreScript));
 		Make("ItemManager", null, null, typeof(ItemManagerScript)).GetComponent<ItemManagerScript>().OnInitialization = true;
 		Make("GameSoundManager", null, null, typeof(GameSoundManagerScript));
+		AddMessageScripts();
 	}
 }

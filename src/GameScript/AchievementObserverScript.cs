@@ -36,6 +36,10 @@ public class AchievementObserverScript : MonoBehaviour {
 		}
 	}
 	
+	private void OnDestroy() {
+		m_eventManager.RemoveEventListener(new EventHandler(OnReceive));
+	}
+	
 	private void OnReceive(EventObjectScript p_msg) {
 		switch(p_msg.ID) {	
 			case GameEventScript.EVENT_FEEDBACK_NET_ITEMS:

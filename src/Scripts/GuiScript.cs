@@ -71,6 +71,7 @@ public class GuiScript : MonoBehaviour
     private T.StackStruct[] m_stacks;
     private int m_menu;                 // main menu page: 0 root, 1 play, 2 arcade
     private bool m_insufficientFunds;
+    private string m_reward;            // UnlockedRewardScript's message, shown with the stack cleared
 
     public Rect[] bbRects, eShelfRects, eItmRects, tShelfRects, tItmRects, gEqpItmRects, gPowItmRects, gPowUpgItmRects;
     public Dictionary<Id, string> bbStrings;
@@ -218,7 +219,7 @@ public class GuiScript : MonoBehaviour
             case GameEventScript.EVENT_SET_ARCADE_REQSCORE: RequiredScore = (int)p_eventData.data; break;
             case GameEventScript.EVENT_SET_ARCADE_TIMELIMIT: TimeLimit = (int)p_eventData.data; break;
             case GameEventScript.EVENT_SET_ARCADE_TOTALSCR:
-            case GameEventScript.EVENT_ARCADE_GAME_END: TotalScore = (int)p_eventData.data; break;
+            case GameEventScript.EVENT_SET_FINAL_SCORE: TotalScore = (int)p_eventData.data; break;
             case GameEventScript.EVENT_SET_TOTALSTAGE_SCORE: StageTotal = (int)p_eventData.data; break;
             case GameEventScript.EVENT_SET_PRICE_TICKETS: PrizeTicket = (int)p_eventData.data; break;
             case GameEventScript.EVENT_SET_ADS_TYPE: AdType = (int)p_eventData.data; break;
@@ -232,6 +233,8 @@ public class GuiScript : MonoBehaviour
             case GameEventScript.EVENT_SET_CHALLENGE_GAMESTATE: SetChallengeState((T.ChallengeGameState)(int)p_eventData.data); break;
             case GameEventScript.EVENT_SET_STACK_NUM: CurrentStack = (int)p_eventData.data; break;
             case GameEventScript.EVENT_UPDATE_STACK_LIST: m_stacks = (T.StackStruct[])p_eventData.data; break;
+            case GameEventScript.EVENT_REWARD_NEWBALL: m_reward = bbStrings[Id.reward_newball]; break;
+            case GameEventScript.EVENT_REWARD_NEWTHEME: m_reward = bbStrings[Id.reward_newtheme]; break;
 
             // ItemManagerScript sends it from inside the confirm screen's button, which then goes back to the shop: show it next frame
             case GameEventScript.EVENT_INSUFICIENT_FUNDS: m_insufficientFunds = true; break;
@@ -280,6 +283,7 @@ public class GuiScript : MonoBehaviour
 
     private void SetChallengeState(T.ChallengeGameState p_state)
     {
+        if (p_state != T.ChallengeGameState.StackCleared) m_reward = null;
         switch (p_state)
         {
             case T.ChallengeGameState.Playing: CurrentState = A.State.PlayingChallenge; break;
@@ -366,6 +370,7 @@ public class GuiScript : MonoBehaviour
                 break;
             case A.State.StackCleared:
                 GUI.Label(bbRects[ARect.COUNTDOWN], bbStrings[Id.scrn_lvltrans_stkclr], HiRes ? "StageFont" : "StageFontSml");
+                if (m_reward != null) GUI.Label(bbRects[ARect.MENU_BTNS_05], m_reward);
                 break;
         }
     }

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 //   GET  {serverUrl}scores                     answers lines "rank,name,score"
 public class ServerComScript : MonoBehaviour {
 	// The server's base URL: a setting (the player's --server option).
-	public static string serverUrl = "http://127.0.0.1:8080/";
+	public static string serverUrl = string.Empty;	// the host sets it (the player's --server option); empty: no server
 
 	private const uint GLOBAL_SCORES_REQUEST_ID = 0x20000000;
 

@@ -11,7 +11,13 @@ namespace UnityEngine
 	{
 		internal bool m_destroyed;
 		internal bool m_keep;
-		public string name { get; set; }
+		private string m_name;
+		// a component's name is its game object's
+		public string name
+		{
+			get { return this is Component c && c.m_gameObject is GameObject g ? g.m_name : m_name; }
+			set { if (this is Component c && c.m_gameObject is GameObject g) g.m_name = value; else m_name = value; }
+		}
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -120,7 +126,6 @@ namespace UnityEngine
 		private void Attach(Component p_component)
 		{
 			p_component.m_gameObject = this;
-			p_component.name = name;
 			m_components.Add(p_component);
 		}
 

@@ -18,6 +18,10 @@ public static class Game
 	{
 		Log.Clear();
 		Engine.Output = Log.Add;
+		// a new process: the game's statics as at launch
+		MainCoreScript.currentLevel = 0;
+		MainCoreScript.itemSuccesfullyBought = string.Empty;
+		ArcadeGamePropsScript.isInGameAds = false;
 		Player.Start(Path.Combine(Path.GetTempPath(), "bbs-" + Guid.NewGuid() + ".txt"));
 		Frames(80);
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);

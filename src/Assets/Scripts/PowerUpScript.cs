@@ -341,6 +341,9 @@ public class PowerUpScript : MonoBehaviour
                 else
                 {
                     m_powerUpsProps.slowTimeActive = TRUE;
+                    m_event.ID = GameEventScript.EVENT_REMOVE_DARKENED_LIGHTS;
+                    m_event.data = GameObject.Find("Point light").transform;
+                    m_eventManager.DispatchEvent(m_event);
                 }
 
             }
@@ -470,6 +473,9 @@ public class PowerUpScript : MonoBehaviour
         }
 
         SlowTimePowerUp();
+        m_event.ID = GameEventScript.EVENT_ACTIVATE_SLOW_DARKEN_LIGHTS;
+        m_event.data = GameObject.Find("Point light").transform;
+        m_eventManager.DispatchEvent(m_event);
 
         m_powerUpsProps.slowTimeActive = TRUE;
         m_powerUpsProps.isPowerActive = TRUE;

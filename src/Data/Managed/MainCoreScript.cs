@@ -32,6 +32,7 @@ public class MainCoreScript : MonoBehaviour
     private void Awake()
     {
         EnsureEssentialsLoaded();
+        AchievementManagerScript.SetupAchievements();
         EtceteraAndroid.hideProgressDialog();
 
         m_eventManagerScript = EventManagerScript.GetInstance();

@@ -236,10 +236,36 @@ namespace BBGuiExtensions
             }
         }
 
+        private static string[] s_ticketPacks = { ItemListScript.BUY_TICKET_1, ItemListScript.BUY_TICKET_2, ItemListScript.BUY_TICKET_3,
+                                                  ItemListScript.BUY_TICKET_4, ItemListScript.BUY_TICKET_5, ItemListScript.BUY_TICKET_6 };
+
         public static void ShowBuyTixScreen(this G p_gs){
+            GUI.Box(p_gs.bbRects[0],string.Empty,"GoodiesBg");
+
+            GUI.BeginGroup(p_gs.bbRects[84]);//ticket packs
+            for(int i = 0; i < s_ticketPacks.Length; i++){
+                Rect rect = p_gs.bbRects[85];
+                rect.y = i * Metrics.ToDpY(55);
+
+                GUI.BeginGroup(rect,string.Empty,"box");
+                GUI.Box(p_gs.bbRects[85], ""+BSAndroidEventListenerScript.GetPackTickets(s_ticketPacks[i]), "CurrencyMisc");
+                if(GUI.Button(p_gs.bbRects[86], p_gs.bbStrings[EvtarelExtValues.id.btn_buy], "btnMain")){
+                    PurchaseItemAtIndex(i);
+                }
+                GUI.EndGroup();
+            }
+            GUI.EndGroup();
+
+            /* CURRENCY */
+            GUI.Box(p_gs.bbRects[90],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
+
+            if(GUI.Button(p_gs.bbRects[49], "", "BackBtn")){
+                p_gs.CurrentState = A.State.ItemShop;
+            }
         }
         public static void PurchaseItemAtIndex(int p_index){
-
+            MainCoreScript.currentLevel = 555 + p_index;
+            Application.LoadLevel("BuyModeScene");
         }
         public static void ShowConfirmBuyScreen(this G p_gs)
         {

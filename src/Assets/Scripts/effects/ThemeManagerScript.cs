@@ -1,15 +1,16 @@
 /// <summary>
 /// ThemeManagerScript.
-/// - The court themes (walls, ring and back wall, scoreboard) and the ball textures, by name under Resources
+/// - The court themes (walls, ring and back wall: materials; scoreboard: a texture) and the ball textures, by name under Resources
 /// </summary>
 public class ThemeManagerScript {
-	private const string COURTS_PATH = "textures/Courts/";
+	private const string COURT_MATERIALS_PATH = "materials/Courts/";
+	private const string COURT_TEXTURES_PATH = "textures/Courts/";
 	private const string BALLS_PATH = "textures/Balls/";
 
 	private static ThemeScript GetCourtTheme(string p_court) {
-		return new ThemeScript(COURTS_PATH + p_court + "/Walls",
-			COURTS_PATH + p_court + "/RingAndBackWall",
-			COURTS_PATH + p_court + "/Scoreboard");
+		return new ThemeScript(COURT_MATERIALS_PATH + p_court + "Walls",
+			COURT_MATERIALS_PATH + p_court + "RingAndBackWall",
+			COURT_TEXTURES_PATH + p_court + "Scoreboard");
 	}
 
 	public static ThemeScript GetDefaultCourtTheme() { return GetCourtTheme("Default"); }

@@ -24,7 +24,7 @@ public class BSAndroidEventListenerScript : MonoBehaviour {
 	}
 
 	// The tickets of a pack, as ItemListScript describes each pack (good for 2 .. 100 rounds of play).
-	static int GetPackTickets(string p_sku) {
+	public static int GetPackTickets(string p_sku) {
 		switch (p_sku) {
 			case ItemListScript.BUY_TICKET_1: return 2;
 			case ItemListScript.BUY_TICKET_2: return 5;

@@ -26,6 +26,7 @@ public class BuySceneScript : MonoBehaviour {
 		screenClickable 	= false;
 		
 		Instantiate (Resources.Load ("prefabs/BSAndroidEventListener"));
+		Destroy (GameObject.Find ("Basketball GUI"));
 		
 		this.m_hiRes 		= false;
 		

@@ -60,6 +60,11 @@ public class GameEffectsReceiverScript : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        m_eventInstance.RemoveEventListener(OnReceiveBroadcast);
+    }
+
     private void OnReceiveBroadcast(EventObjectScript p_eventObject)
     {
         Transform transferVariable = null;
@@ -113,11 +118,11 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 ParseEvents(state);
                 break;
             case GameEventScript.EVENT_SET_PRACTICE_GAMESTATE:
-                if (p_eventObject.data.Equals(CommonEventDataScript.PracticeGameState.Pause))
+                if (p_eventObject.data.Equals(PracticeCoreScript.PracticeGameState.Pause))
                 {
                     GameEffectsScript.DimLights("Point light");
                 }
-                if (p_eventObject.data.Equals(CommonEventDataScript.PracticeGameState.Playing))
+                if (p_eventObject.data.Equals(PracticeCoreScript.PracticeGameState.Playing))
                 {
                     GameEffectsScript.UndimLights("Point light");
                 }
@@ -176,6 +181,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 CourtEffectScript.PlayNetAnimation();
                 break;
             case GameEventScript.EVENT_BALL_TOUCHED:                
+                m_ballLastTouched = GameObject.Find((string)p_eventObject.data).transform;
                 break;
             case GameEventScript.EVENT_BALL_GROUNDED:
                 m_ballLastTouched = null;

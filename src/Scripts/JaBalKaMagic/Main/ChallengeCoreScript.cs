@@ -99,6 +99,7 @@ public class ChallengeCoreScript : MonoBehaviour
 				Camera.main.depth = -3;
 				GameObject.Destroy(GameObject.Find("Basketball GUI"));
 				Application.LoadLevelAsync("MainMenuScene");
+				SetGameToResume();
 				break;
 			default:
 				break;

@@ -52,6 +52,7 @@ public class TeleportBallScript : MonoBehaviour
         m_counter = 0;
 
         MoveToSpawn();
+        m_eventManager.DispatchEvent(m_msg);
     }
 
     private void StateListener(EventObjectScript p_msg)
@@ -152,9 +153,9 @@ public class TeleportBallScript : MonoBehaviour
 
         m_counter = PlayerPrefs.GetInt(BALL_COUNTER);
 
-        if(PlayerPrefs.GetInt(BALL_TELEPORT_POINT) == 1)
+        if(PlayerPrefs.GetInt(BALL_TELEPORT_POINT) != 1)
         {
-            CreateSpawnPoint();
+            Destroy(m_ballSpawn);
         }
 
         DeleteData();

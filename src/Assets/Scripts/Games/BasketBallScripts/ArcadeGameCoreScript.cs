@@ -722,7 +722,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		if(m_isGameStateChange){
 			ArcadeDataManager.SetSaveArcadeStatus(false);
 			//dispatch total score
-			m_event.ID = GameEventScript.EVENT_ARCADE_GAME_END;
+			m_event.ID = GameEventScript.EVENT_SET_FINAL_SCORE;
 			m_event.data = m_gameProperties.arcadeTotalScore;
 			m_eventManagerScript.DispatchEvent(m_event);
 			
@@ -734,7 +734,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		if (m_isGameStateChange) {
 			ArcadeDataManager.SetSaveArcadeStatus(false);
 			//dispatch total score
-			m_event.ID = GameEventScript.EVENT_ARCADE_GAME_END;
+			m_event.ID = GameEventScript.EVENT_SET_FINAL_SCORE;
 			m_event.data = m_gameProperties.arcadeTotalScore;
 			m_eventManagerScript.DispatchEvent(m_event);
 

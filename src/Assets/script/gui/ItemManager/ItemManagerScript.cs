@@ -576,8 +576,6 @@ public class ItemManagerScript : MonoBehaviour
 
         t_itemID = (int)t_itemsArray[t_rand];
         ItemListScript.virtualItemsCollection[t_itemID].isUnlocked = true;
-        int t_itemQuantity = ItemListScript.virtualItemsCollection[t_itemID].quantity;
-        ItemListScript.virtualItemsCollection[t_itemID].quantity = t_itemQuantity + 1;
 
         UnlockItem(t_itemID);
 
@@ -655,6 +653,7 @@ public class ItemManagerScript : MonoBehaviour
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
                     PlayerPrefs.SetInt(p_powerUpName.ToString(), ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
+                    PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
                     PlayerPrefs.Save();
                 }
                 else
@@ -687,6 +686,7 @@ public class ItemManagerScript : MonoBehaviour
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
                     PlayerPrefs.SetInt(p_powerUpName.ToString(), ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
+                    PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
                     PlayerPrefs.Save();
                 }
                 else
@@ -764,6 +764,7 @@ public class ItemManagerScript : MonoBehaviour
         if (ItemListScript.virtualItemsCollection[8000].quantity >= ItemListScript.virtualItemsCollection[p_itemID].price)
         {
             ItemListScript.virtualItemsCollection[8000].quantity -= ItemListScript.virtualItemsCollection[p_itemID].price;
+            PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
             UnlockItem(p_itemID);
             
             m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
@@ -796,7 +797,7 @@ public class ItemManagerScript : MonoBehaviour
 
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
-            if (ItemListScript.virtualItemsCollection[t_item.Key].isEquipped)
+            if (ItemListScript.virtualItemsCollection[t_item.Key].isEquipped && t_item.Value.itemType == p_type)
             {
                 ItemListScript.virtualItemsCollection[t_item.Key].isEquipped = false;
             }
