@@ -185,7 +185,7 @@ public class ArcadeTests
 		Assert.Equal(2, Gui.CurrentScore);
 		Assert.Equal(1, Gui.CurrentLevel);
 		Assert.Equal(1, Gui.CurrentStage);
-		Assert.InRange(Gui.GetTimerInt(200), 9, 10);
+		Assert.InRange(Gui.GetTimerInt(200), 8, 10);
 		Game.Run("key Escape");
 		Game.Frames(2);
 		Assert.Equal(A.State.PausedArcade, Gui.CurrentState);

@@ -45,7 +45,7 @@ public class StartTests
 		Game.Frames(10);
 		Assert.Equal(2, timers.GetState(7));
 		timers.StartTimer(7);
-		Game.Frames(55);
+		Game.Frames(45);
 		Assert.Equal(1, timers.GetState(7));
 		timers.PauseTimer(7);
 		Game.Frames(100);
@@ -53,6 +53,9 @@ public class StartTests
 		Assert.False(timers.IsTimerEnd(7));
 		timers.ResumeTimer(7);
 		Game.Frames(50);
+		Assert.Equal(0, timers.GetState(7));
+		Assert.False(timers.IsTimerEnd(7));
+		Game.Frames(10);
 		Assert.True(timers.IsTimerEnd(7));
 		Assert.Equal(0, timers.GetState(7));
 		timers.RemoveTimer(7);

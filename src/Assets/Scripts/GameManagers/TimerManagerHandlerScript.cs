@@ -94,12 +94,12 @@ public class TimerManagerHandlerScript : MonoBehaviour {
 		return m_timers.TryGetValue(p_id, out t_timer) && t_timer.state == TimerState.Ended;
 	}
 
-	// The whole seconds left (a second begun counts): 0 only once the timer has run out.
+	// The whole seconds left: a countdown of 4 shows 3, 2, 1, 0 ("Go").
 	public int GetState(int p_id) {
 		Timer t_timer;
 		if (!m_timers.TryGetValue(p_id, out t_timer)) {
 			return 0;
 		}
-		return (int)System.Math.Ceiling(t_timer.timeLeft - EPSILON);
+		return (int)(t_timer.timeLeft + EPSILON);
 	}
 }
