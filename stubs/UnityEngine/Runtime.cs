@@ -151,7 +151,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		private static readonly HashSet<string> s_nextKeys = new HashSet<string>(), s_keys = new HashSet<string>();
-		private static Vector2? s_nextClick;
+		private static Vector2? s_nextClick, s_pressed;
 		internal static Vector2? s_click;
 
 		public static Vector3 mousePosition { get; internal set; }
@@ -159,9 +159,10 @@ namespace UnityEngine
 		public static Touch GetTouch(int p_index) { return new Touch { position = mousePosition }; }
 		public static bool GetKeyDown(KeyCode p_key) { return s_keys.Contains(p_key.ToString().ToLowerInvariant()); }
 		public static bool GetKeyUp(string p_key) { return s_keys.Contains(p_key.ToLowerInvariant()); }
-		public static bool GetButtonDown(string p_button) { return p_button == "Fire1" && s_click.HasValue; }
+		public static bool GetButtonDown(string p_button) { return p_button == "Fire1" && s_pressed.HasValue; }
 
-		/// <summary>Host: a click at a screen point (top-left origin), seen by the next frame.</summary>
+		/// <summary>Host: a tap at a screen point (top-left origin): pressed in the next frame (GetButtonDown), released in
+		/// the frame after, where the GUI's controls answer it (as a GUI.Button answers the mouse-up).</summary>
 		public static void Click(float p_x, float p_y)
 		{
 			s_nextClick = new Vector2(p_x, p_y);
@@ -175,11 +176,12 @@ namespace UnityEngine
 			s_keys.Clear();
 			s_keys.UnionWith(s_nextKeys);
 			s_nextKeys.Clear();
-			s_click = s_nextClick;
+			s_click = s_pressed;
+			s_pressed = s_nextClick;
 			s_nextClick = null;
 		}
 		internal static void EndFrame() { s_keys.Clear(); s_click = null; }
-		internal static void Reset() { s_nextKeys.Clear(); s_keys.Clear(); s_click = s_nextClick = null; mousePosition = Vector3.zero; }
+		internal static void Reset() { s_nextKeys.Clear(); s_keys.Clear(); s_click = s_pressed = s_nextClick = null; mousePosition = Vector3.zero; }
 	}
 
 	public struct Ray

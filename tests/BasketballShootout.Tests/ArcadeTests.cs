@@ -168,8 +168,7 @@ public class ArcadeTests
 		Score("Ball1", "checkerOne");
 		Score("Ball2", "checkerOne");
 		Game.Frames(250);                          // 15 s level: 10 s left
-		Game.Run("click 230 20");                  // the HUD's pause button
-		Game.Frames(2);
+		Game.Tap(230, 20);                         // the HUD's pause button
 		Assert.Equal(A.State.PausedArcade, Gui.CurrentState);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(ArcadeDataManager.IsArcadeSaved());

@@ -41,13 +41,19 @@ public static class Game
 		return GUI.Controls.FirstOrDefault(c => c.text == p_text && c.kind != "box" && c.kind != "label");
 	}
 
-	/// <summary>Clicks the control that shows this text, and runs the frame that sees it and the next.</summary>
+	/// <summary>Clicks the control that shows this text, and runs the frames that press and release it.</summary>
 	public static void Click(string p_text)
 	{
 		GUI.Control control = Control(p_text);
 		Assert.True(control != null, "no control \"" + p_text + "\" on screen:\n" + Run("screen"));
-		Run(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", control.rect.x + 1, control.rect.y + 1));
-		Frames(2);
+		Tap(control.rect.x + 1, control.rect.y + 1);
+	}
+
+	/// <summary>A tap at a screen point, the frames that press and release it, and the one that draws what follows.</summary>
+	public static void Tap(float p_x, float p_y)
+	{
+		Run(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p_x, p_y));
+		Frames(3);
 	}
 
 	public static string Text(EvtarelExtValues.id p_id) { return (string)EvtarelExt.Localization.GetValue(p_id); }

@@ -19,8 +19,7 @@ public class GoodiesTests : IDisposable
 
 	private static void ClickAt(Rect p_rect)
 	{
-		Game.Run(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p_rect.x + 1, p_rect.y + 1));
-		Game.Frames(2);
+		Game.Tap(p_rect.x + 1, p_rect.y + 1);
 	}
 
 	/// <summary>Clicks the control drawn in this style (an item, an arrow, the back button).</summary>
@@ -154,10 +153,8 @@ public class GoodiesTests : IDisposable
 		Game.Click(Game.Text(Id.mnu_btn_settings));
 		GUI.Control music = GUI.Controls.FindAll(c => c.kind == "slider")[0];
 		GUI.Control sfx = GUI.Controls.FindAll(c => c.kind == "slider")[1];
-		Game.Run(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", music.rect.x + music.rect.width / 4, music.rect.y + 1));
-		Game.Frames(1);
-		Game.Run(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", sfx.rect.x + sfx.rect.width * 3 / 4, sfx.rect.y + 1));
-		Game.Frames(1);
+		Game.Tap(music.rect.x + music.rect.width / 4, music.rect.y + 1);
+		Game.Tap(sfx.rect.x + sfx.rect.width * 3 / 4, sfx.rect.y + 1);
 		Assert.Equal(0.25f, GameSoundManagerScript.GetBGMVolume(), 2);
 		Assert.Equal(0.75f, GameSoundManagerScript.GetFXVolume(), 2);
 		Assert.Equal(0.125f, Camera.main.GetComponent<AudioSource>().volume, 2);

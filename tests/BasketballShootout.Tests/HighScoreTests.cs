@@ -33,8 +33,7 @@ public class HighScoreTests
 			Game.Click("High Scores");
 			Game.Frames(3);
 			Assert.Equal(new[] { "Ann  900", "Bob  700" }, GUI.Controls.Where(c => (c.text ?? "").Contains("  ")).Select(c => c.text));
-			Game.Run("click 10 10");	// back
-			Game.Frames(2);
+			Game.Tap(10, 10);	// back
 			Assert.NotNull(Game.Control("Play"));
 		}
 		finally

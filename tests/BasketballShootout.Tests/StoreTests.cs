@@ -23,8 +23,8 @@ public class StoreTests : System.IDisposable
 	{
 		Game.Click(Game.Text(Id.btn_buytix));
 		GUI.Control buy = GUI.Controls.Where(c => c.kind == "button" && c.text == Game.Text(Id.btn_buy)).ElementAt(p_index);
-		Game.Run("click " + (int)(buy.rect.x + 1) + " " + (int)(buy.rect.y + 1));
-		Game.Frames(5);
+		Game.Tap(buy.rect.x + 1, buy.rect.y + 1);
+		Game.Frames(3);
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);
 	}
 
@@ -55,16 +55,16 @@ public class StoreTests : System.IDisposable
 	{
 		Game.StartAtMainMenu();
 		Game.Click("Full Version");
-		Game.Run("click 100 400");
-		Game.Frames(5);
+		Game.Tap(100, 400);
+		Game.Frames(3);
 		Assert.Contains("[log] [IABAndroid] purchase dialog for product 10000: declined", Game.Log);
 		Assert.Equal(0, PlayerPrefs.GetInt(ItemListScript.FULL_GAME_KEY));
 		Assert.NotNull(Game.Control("Full Version"));
 
 		IABAndroid.answerPaid = true;
 		Game.Click("Full Version");
-		Game.Run("click 100 400");
-		Game.Frames(5);
+		Game.Tap(100, 400);
+		Game.Frames(3);
 		Assert.Equal(1, PlayerPrefs.GetInt(ItemListScript.FULL_GAME_KEY));
 		Assert.Equal(ItemListScript.BUY_FULL_GAME, MainCoreScript.itemSuccesfullyBought);
 	}
@@ -116,8 +116,8 @@ public class StoreTests : System.IDisposable
 	static void ClickStyle(string p_style)
 	{
 		Rect r = GUI.Controls.First(c => c.kind == "button" && c.style == p_style).rect;
-		Game.Run("click " + (int)(r.x + 1) + " " + (int)(r.y + 1));
-		Game.Frames(3);
+		Game.Tap(r.x + 1, r.y + 1);
+		Game.Frames(1);
 	}
 
 	[Fact]

@@ -44,6 +44,11 @@ public class TrophyTests
 		int locked = GUI.Controls.FindIndex(c => c.text == hippo.title && c.style == "boxAchv");
 		Assert.Equal("[TrophyLockedTexture]", GUI.Controls[locked - 1].text);
 
+		Game.Click("[TrophyUnlockedTexture]");                  // a trophy's title and description, until the next tap
+		Assert.NotNull(GUI.Controls.Find(c => c.text == practice.title + " \n" + practice.description));
+		Game.Tap(160, 470);
+		Assert.Null(GUI.Controls.Find(c => c.text == practice.title + " \n" + practice.description));
+
 		Game.Click(string.Empty);  // back
 		Assert.NotNull(Game.Control(Game.Text(EvtarelExtValues.id.mnu_btn_trophy)));
 	}
@@ -71,7 +76,7 @@ public class TrophyTests
 		Game.Click("Play");
 		GUI.Control practice = Game.Control("Practice");
 		Game.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "click {0} {1}", practice.rect.x + 1, practice.rect.y + 1));
-		Game.Frames(1);
+		Game.Frames(2);                              // pressed, released: the court loads at the end of this frame
 		Assert.Equal("PracticeScene", Application.loadedLevelName);
 		Send(GameEventScript.EVENT_HIT_BOARD);
 		Send(GameEventScript.EVENT_ADDSCORE, 1);
