@@ -8,7 +8,9 @@ public static partial class Scenes
 	private static void RegisterChallengeScene()
 	{
 		Engine.RegisterScene("ChallengeScene", BuildChallengeScene);
-		Engine.RegisterPrefab("prefabs/ChallengeBallsPrefab", BuildChallengeBalls);
+		// thrown with the mouse (ChallengeMouseControlScript) or a touch (ChallengeBallControllerScript), counting the shots made in a row
+		Engine.RegisterPrefab("prefabs/ChallengeBallsPrefab", () => BuildBalls("ChallengeBallsPrefab", null, typeof(ChallengeMouseControlScript),
+			typeof(ChallengeBallControllerScript), typeof(ConsecutiveCounterScript)));
 		Engine.RegisterPrefab("prefabs/BirdSplatPrefab", () => Make("BirdSplatPrefab", null, null, typeof(Renderer), typeof(BirdSplatScript)));
 	}
 
@@ -27,22 +29,5 @@ public static partial class Scenes
 		GameObject bird = Make("Bird", "Bird", null, typeof(Renderer), typeof(BirdScript));
 		bird.AddComponent<Collider>().isTrigger = true;
 		bird.transform.position = new Vector3(9.3f, 3.2f, -1.2f);
-	}
-
-	/// <summary>The five balls Ball1..Ball5 (named and tagged so), thrown with the mouse (ChallengeMouseControlScript) or a
-	/// touch (ChallengeBallControllerScript on the root, which also counts the shots made in a row).</summary>
-	private static GameObject BuildChallengeBalls()
-	{
-		GameObject root = Make("ChallengeBallsPrefab", null, null, typeof(ChallengeBallControllerScript), typeof(ConsecutiveCounterScript));
-		for (int n = 1; n <= 5; n++)
-		{
-			GameObject ball = Make("Ball" + n, "Ball" + n, root.transform, typeof(Rigidbody), typeof(Collider), typeof(Renderer));
-			ball.layer = 8;
-			ball.transform.localPosition = new Vector3((n - 3) * 0.3f, 0, 0);
-			ball.AddComponent<BallPropScript>().ballNumber = n;
-			ball.AddComponent<ChallengeMouseControlScript>();
-			ball.AddComponent<ShadowScript>();
-		}
-		return root;
 	}
 }

@@ -80,4 +80,28 @@ public static partial class Scenes
 		p_object.AddComponent<Collider>().isTrigger = true;
 		return p_object;
 	}
+
+	/// <summary>A balls prefab: its root with its scripts, and the five balls Ball1..Ball5 (named and tagged so), each with
+	/// its number, the mouse control, a shadow and a trail.</summary>
+	private static GameObject BuildBalls(string p_name, string p_tag, System.Type p_control, params System.Type[] p_rootScripts)
+	{
+		GameObject root = Make(p_name, p_tag, null, p_rootScripts);
+		for (int n = 1; n <= 5; n++)
+		{
+			GameObject ball = Ball("Ball" + n, "Ball" + n, root.transform, typeof(BallPropScript), p_control, typeof(ShadowScript));
+			ball.transform.localPosition = new Vector3((n - 3) * 0.3f, 0, 0);
+			ball.GetComponent<BallPropScript>().ballNumber = n;
+			Make("Trail", null, ball.transform, typeof(ParticleEmitter));
+		}
+		return root;
+	}
+
+	/// <summary>A ball: rigidbody, collider and renderer on the balls' layer, with its scripts.</summary>
+	private static GameObject Ball(string p_name, string p_tag, Transform p_parent, params System.Type[] p_scripts)
+	{
+		GameObject ball = Make(p_name, p_tag, p_parent, typeof(Rigidbody), typeof(Collider), typeof(Renderer));
+		ball.layer = 8;
+		foreach (System.Type script in p_scripts) ball.AddComponent(script);
+		return ball;
+	}
 }

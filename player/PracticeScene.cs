@@ -7,7 +7,7 @@ public static partial class Scenes
 	private static void RegisterPracticeScene()
 	{
 		Engine.RegisterScene("PracticeScene", BuildPracticeScene);
-		Engine.RegisterPrefab("prefabs/PracticeBallPrefab", BuildPracticeBalls);
+		Engine.RegisterPrefab("prefabs/PracticeBallPrefab", () => BuildBalls("PracticeBallPrefab", null, typeof(MouseControlScript), typeof(BallControllerScript)));
 	}
 
 	private static void BuildPracticeScene()
@@ -20,19 +20,5 @@ public static partial class Scenes
 		Make("GameEffectsReceiver", null, null, typeof(GameEffectsReceiverScript));
 		Make("GameSoundManager", null, null, typeof(GameSoundManagerScript));
 		AddMessageScripts();
-	}
-
-	/// <summary>The five balls Ball1..Ball5 as in the arcade (named and tagged so, each with its number, mouse control, shadow and trail).</summary>
-	private static GameObject BuildPracticeBalls()
-	{
-		GameObject root = Make("PracticeBallPrefab", null, null, typeof(BallControllerScript));
-		for (int n = 1; n <= 5; n++)
-		{
-			GameObject ball = ArcadeBall("Ball" + n, "Ball" + n, root.transform, typeof(BallPropScript), typeof(MouseControlScript), typeof(ShadowScript));
-			ball.transform.localPosition = new Vector3((n - 3) * 0.3f, 0, 0);
-			ball.GetComponent<BallPropScript>().ballNumber = n;
-			Make("Trail", null, ball.transform, typeof(ParticleEmitter));
-		}
-		return root;
 	}
 }
