@@ -1,6 +1,6 @@
 // The achievement and message objects of a scene: AchievementObserverScript unlocks what the player achieves, and
 // MessageManagerScript turns achievements, challenges, power-ups and new items into the notification that
-// MessageNotifierScript slides in (on the main camera's timers: build the main camera first).
+// MessageNotifierScript slides in (on the main camera's timers).
 using UnityEngine;
 
 public static partial class Scenes

@@ -9,8 +9,8 @@ using System.Collections.Generic;
 //   POST {serverUrl}items                      fields id, quantity
 //   GET  {serverUrl}scores                     answers lines "rank,name,score"
 public class ServerComScript : MonoBehaviour {
-	// The server's base URL: a setting (the player's --server option).
-	public static string serverUrl = string.Empty;	// the host sets it (the player's --server option); empty: no server
+	// The server's base URL: a setting the host makes (the player's --server option); empty: no server.
+	public static string serverUrl = string.Empty;
 
 	private const uint GLOBAL_SCORES_REQUEST_ID = 0x20000000;
 

@@ -1,6 +1,7 @@
 // Arcade mode through the player's ArcadeScene: a new game to Playing and a scored ball; the level won at its required
 // score or lost when the time runs out (the final score reaching the high scores); the bonus stage after level 10 with
-// its tickets and prize, then the next stage, and the arcade cleared after stage 3; pause, save and continue after a restart.
+// its tickets and prize, then the next stage, and the arcade cleared after stage 3's bonus, paused and continued; pause, save
+// and continue after a restart.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -141,15 +142,14 @@ public class ArcadeTests
 	}
 
 	[Fact]
-	public void BonusOfTheThirdStageClearsTheArcade()
+	public void BonusOfTheThirdStagePausedAndContinuedClearsTheArcade()
 	{
 		Game.StartAtMainMenu();
-		Save(3, 10, 0, 300, 0, 0, 0);
+		Save(3, 10, 0, 300, 2, 0, 1);                // paused in the bonus with 2 seconds left
 		OpenArcade("Continue");
-		Game.Frames(2);
-		Assert.Equal(A.State.Objectives, Gui.CurrentState);
-		Game.Click(Game.Text(Id.objsrc_label_start));
-		Game.Frames(205 + 1500 + 160);
+		StartLevel();
+		Assert.Equal(A.State.PlayingBonus, Gui.CurrentState);
+		Game.Frames(100 + 160);
 		Game.Click(Game.Text(Id.btn_cool));
 		Assert.Equal(A.State.ArcadeCleared, Gui.CurrentState);
 		Assert.Equal(300, HighScoreManagerScript.GetHighScores()[0].score);

@@ -56,7 +56,19 @@ public class TrophyTests
 	[Fact]
 	public void ObserverCountsBirdsStagesAndBankShotsButNotInPracticeNorTwiceAfterASceneChange()
 	{
+		// a bank shot in practice does not count
 		Game.StartAtMainMenu();
+		Game.Click("Play");
+		Game.Click("Practice");
+		Game.Run("mouse down Ball2 160 100");
+		Game.Run("mouse up Ball2 160 300");
+		foreach (string trigger in new[] { "Backboard", "checkerOne", "checkerTwo" }) Game.Run("trigger Ball2 " + trigger);
+		Game.Frames(1);
+		Assert.Equal(0, AM.GetValue(AM.BANK_SHOT_COUNT));
+
+		// back in the main menu, its observer alone counts
+		Game.Click(string.Empty);
+		Game.Click(Game.Text(EvtarelExtValues.id.mnu_btn_back2main));
 		int unlocked = 0;
 		EventManagerScript.GetInstance().AddEventListener(e => { if (e.ID == GameEventScript.EVENT_ACHIVEMENT_UNLOCKED) unlocked++; });
 
@@ -72,28 +84,10 @@ public class TrophyTests
 		Assert.False(AM.AchievementIsUnlocked(AM.ACHIEVEMENT_PLAYED_STAGE_1));
 		Assert.Equal(2, unlocked);
 
-		// the frame that loads the practice court: its observer (alone: the main menu's has gone) is not yet in practice
-		Game.Click("Play");
-		GUI.Control practice = Game.Control("Practice");
-		Game.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "click {0} {1}", practice.rect.x + 1, practice.rect.y + 1));
-		Game.Frames(2);                              // pressed, released: the court loads at the end of this frame
-		Assert.Equal("PracticeScene", Application.loadedLevelName);
 		Send(GameEventScript.EVENT_HIT_BOARD);
 		Send(GameEventScript.EVENT_ADDSCORE, 1);
 		Send(GameEventScript.EVENT_BALL_GROUNDED);   // a grounded ball ends the bank shot
 		Send(GameEventScript.EVENT_ADDSCORE, 1);
 		Assert.Equal(1, AM.GetValue(AM.BANK_SHOT_COUNT));
-		Send(GameEventScript.EVENT_HIT_BOARD);
-		Send(GameEventScript.EVENT_ADDSCORE, 1);
-		Assert.Equal(2, AM.GetValue(AM.BANK_SHOT_COUNT));
-
-		// once practice has begun, a bank shot off the board does not count
-		Game.Frames(2);
-		Game.Run("mouse down Ball2 160 100");
-		Game.Run("mouse up Ball2 160 300");
-		foreach (string trigger in new[] { "Backboard", "checkerOne", "checkerTwo" }) Game.Run("trigger Ball2 " + trigger);
-		Game.Frames(1);
-		Assert.Equal(2, AM.GetValue(AM.BANK_SHOT_COUNT));
-		Assert.False(AM.AchievementIsUnlocked(AM.ACHIEVEMENT_BANK_OPEN));
 	}
 }

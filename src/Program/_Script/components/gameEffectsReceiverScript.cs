@@ -252,7 +252,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
             case CommonEventDataScript.ArcadeGameState.Starting:
                 InitObjectHolders();
                 GameEffectsScript.ScoreboardControl(0);
-                GameEffectsScript.RemoveSparkleEffect(ringObject.transform);
+                if (ringObject != null) GameEffectsScript.RemoveSparkleEffect(ringObject.transform);
                 GameEffectsScript.ClearObjects();
                 break;
             case CommonEventDataScript.ArcadeGameState.Playing:
