@@ -21,10 +21,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
-		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() * 3 ^ z.GetHashCode() * 7; }
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
@@ -77,6 +73,5 @@ namespace UnityEngine
 		/// <summary>Host: the generator behind Range; a test may seed it.</summary>
 		public static System.Random generator = new System.Random();
 		public static int Range(int p_min, int p_max) { return p_max <= p_min ? p_min : generator.Next(p_min, p_max); }
-		public static float Range(float p_min, float p_max) { return p_min + (float)generator.NextDouble() * (p_max - p_min); }
 	}
 }

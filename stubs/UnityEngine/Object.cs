@@ -209,7 +209,7 @@ namespace UnityEngine
 		public static void print(object p_message) { Debug.Log(p_message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -234,7 +234,6 @@ namespace UnityEngine
 				position = world;
 			}
 		}
-		public int childCount { get { return m_children.Count; } }
 		public void Translate(Vector3 p_move) { position = position + p_move; }
 		public Transform Find(string p_name)
 		{
@@ -247,6 +246,5 @@ namespace UnityEngine
 			return current;
 		}
 		public Transform FindChild(string p_name) { return Find(p_name); }
-		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 	}
 }

@@ -90,7 +90,6 @@ namespace UnityEngine
 		public static float GetFloat(string p_key, float p_default) { object v; return s_values.TryGetValue(p_key, out v) && v is float ? (float)v : p_default; }
 		public static string GetString(string p_key) { return GetString(p_key, ""); }
 		public static string GetString(string p_key, string p_default) { object v; return s_values.TryGetValue(p_key, out v) && v is string ? (string)v : p_default; }
-		public static bool HasKey(string p_key) { return s_values.ContainsKey(p_key); }
 		public static void SetInt(string p_key, int p_value) { s_values[p_key] = p_value; Save(); }
 		public static void SetFloat(string p_key, float p_value) { s_values[p_key] = p_value; Save(); }
 		public static void SetString(string p_key, string p_value) { s_values[p_key] = p_value; Save(); }
