@@ -1,7 +1,7 @@
 // Arcade mode through the player's ArcadeScene: a new game to Playing and a scored ball; the level won at its required
 // score or lost when the time runs out (the final score reaching the high scores); the bonus stage after level 10 with
-// its tickets and prize, then the next stage, and the arcade cleared after stage 3's bonus, paused and continued; pause, save
-// and continue after a restart.
+// its tickets and prize, then the next stage, whose board swings about the same place when continued, and the arcade
+// cleared after stage 3's bonus, paused and continued; pause, save and continue after a restart.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -139,6 +139,26 @@ public class ArcadeTests
 		Assert.True(board.GetComponent<BoardSideToSideScript>().enabled);
 		Game.Frames(20);
 		Assert.NotEqual(start.x, board.transform.position.x);
+
+		float[] swing = Swing(board);               // paused off the centre, continued: the same swing
+		Game.Tap(230, 20);
+		Game.Click(Game.Text(Id.mnu_btn_back2main));
+		OpenArcade("Continue");
+		Game.Frames(205);
+		Assert.Equal(swing, Swing(GameObject.FindWithTag("ringBoard")));
+	}
+
+	// the least and the most x of the moving board over a whole swing
+	private static float[] Swing(GameObject p_board)
+	{
+		float[] range = { float.MaxValue, float.MinValue };
+		for (int n = 0; n < 230; n++)
+		{
+			Game.Frames(1);
+			range[0] = System.Math.Min(range[0], p_board.transform.position.x);
+			range[1] = System.Math.Max(range[1], p_board.transform.position.x);
+		}
+		return range;
 	}
 
 	[Fact]

@@ -40,17 +40,24 @@ public class GoodiesTests : IDisposable
 	public void BuyingABallSpendsTheTicketsAndKeepsTheBall()
 	{
 		Assert.Equal(0, Item(8000).quantity);
-		ItemManagerScript.AddFunds(1500);
+		ItemManagerScript.AddFunds(2500);
+		foreach (ItemObjectScript item in ItemListScript.virtualItemsCollection.Values)
+			if (item.isEquippable && item.ID != 8002 && item.ID != 8003) item.isUnlocked = true;
 		Game.Click(Game.Text(Id.mnu_btn_itemshop));
-		Assert.Equal("1500", Styled("CurrencyMisc").text);
+		Assert.Equal("2500", Styled("CurrencyMisc").text);
 		PressIn("ShopItem8002", Game.Text(Id.btn_buy));
 		Game.Click(Game.Text(Id.btn_buy));
 
-		Assert.Equal("500", Styled("CurrencyMisc").text);
+		Assert.Equal("1500", Styled("CurrencyMisc").text);
 		Assert.True(Item(8002).isUnlocked);
 		Assert.Equal(1, PlayerPrefs.GetInt("8002"));
-		Assert.Equal(500, PlayerPrefs.GetInt("8000"));
+		Assert.Equal(1500, PlayerPrefs.GetInt("8000"));
 		Assert.NotNull(Styled("MineMisc"));
+		Assert.True(AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_FIRST_BUY));
+		Assert.False(AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_FULLY_EQUIPPED));
+		PressIn("ShopItem8003", Game.Text(Id.btn_buy));	// the last equipment
+		Game.Click(Game.Text(Id.btn_buy));
+		Assert.True(AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_FULLY_EQUIPPED));
 		Press("BackBtn");
 		Assert.NotNull(Game.Control(Game.Text(Id.mnu_btn_play)));
 	}
@@ -145,6 +152,12 @@ public class GoodiesTests : IDisposable
 		Assert.NotNull(Styled("PrizeItem" + prize));
 		Assert.Equal(1, PlayerPrefs.GetInt(prize.ToString()));
 		Assert.Contains(GUI.Controls, c => c.text == "x1");
+
+		foreach (ItemObjectScript item in ItemListScript.virtualItemsCollection.Values)	// every prize but 6001
+			if (item.itemType >= 4003 && item.itemType <= 4005) item.isUnlocked = item.ID != 6001;
+		while (ItemManagerScript.RandomlyUnlockPrizeItem(4003) != 6001)
+			Assert.False(AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GLITTERING_PRIZES));
+		Assert.True(AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GLITTERING_PRIZES));
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 // Power-ups in arcade: a level draws a power-up three seconds in, the HUD's button fires it, and the empowered ball's
 // score turns it on (smaller ball, slow time, teleport ball) until it runs out; an active one is saved and continued;
+// the teleport ball keeps its script only while the power-up lasts;
 // three shots in a row make the hot-shot double points.
 using System.Collections.Generic;
 using UnityEngine;
@@ -165,6 +166,27 @@ public class PowerUpTests : System.IDisposable
 		Game.Frames(1);
 		Assert.Null(GameObject.Find("Port"));
 		Assert.Null(ball.GetComponent<TeleportBallScript>());
+	}
+
+	[Fact]
+	public void TeleportBallLosesItsScriptWhenThePowerUpEndsAfterOtherBallsAreTouched()
+	{
+		PlayArcade(TELEPORT_BALL);
+		Game.Click("[TeleportTexture]");
+		Score("Ball2");
+		Game.Run("mouse down Ball3 160 400");
+		Game.Run("mouse up Ball3 160 200");
+		Game.Run("untrigger TeleportWall Ball3");
+		Game.Run("mouse down Ball1 160 400");
+		Game.Click(string.Empty);                       // pause saves, then Continue
+		Game.Click(Game.Text(EvtarelExtValues.id.mnu_btn_back2main));
+		Game.Frames(5);
+		PlayArcade(TELEPORT_BALL, "Continue");
+		Game.Frames(210);
+		Game.Run("mouse down Ball1 160 400");
+		Game.Frames(250);
+		Assert.Null(GameObject.Find("Port"));
+		Assert.Null(GameObject.Find("Ball3").GetComponent<TeleportBallScript>());
 	}
 
 	[Fact]

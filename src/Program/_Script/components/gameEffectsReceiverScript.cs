@@ -104,6 +104,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
                     GameObject theOneWithTeleScript = GameObject.Find(ballWithTeleName);
                     TeleportBallScript teleBallScript = theOneWithTeleScript.AddComponent<TeleportBallScript>() as TeleportBallScript;
                     teleBallScript.ContinueFromSave();
+                    m_ballWithTeleScript = theOneWithTeleScript.transform;
                     m_powerupActive = false;
                     PlayerPrefs.DeleteKey(BOARD_MOVING);
                     PlayerPrefs.DeleteKey(BALL_TELEPORT);
@@ -426,9 +427,9 @@ public class GameEffectsReceiverScript : MonoBehaviour
             Destroy(teleportWall);
         }
 
-        if (m_ballLastTouched != null)
+        if (m_ballWithTeleScript != null)
         {
-            TeleportBallScript tScript = m_ballLastTouched.gameObject.GetComponent<TeleportBallScript>();
+            TeleportBallScript tScript = m_ballWithTeleScript.gameObject.GetComponent<TeleportBallScript>();
             if (tScript != null)
                 Destroy(tScript);
         }

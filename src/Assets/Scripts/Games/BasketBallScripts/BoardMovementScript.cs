@@ -1,25 +1,25 @@
 using UnityEngine;
 
-// Moves the ring board to and fro about where it stood when it first moved, while enabled: the moving boards of arcade stages 2 and 3.
+// Moves the ring board to and fro about where the scene placed it, while enabled: the moving boards of arcade stages 2 and 3.
 public abstract class BoardMovementScript : MonoBehaviour {
-	public float m_range = 1.5f;	//farthest distance from the start, each way
-	public float m_speed = 1f;		//units a second
+	const float RANGE = 1.5f;	//farthest distance from the centre, each way
+	const float SPEED = 1f;		//units a second
 
 	protected Vector3 m_startPosition;
 	private float m_offset;
 	private float m_direction = 1f;
 
-	void Start() {
+	void Awake() {
 		m_startPosition = transform.position;
 	}
 
 	void Update() {
-		m_offset += m_direction * m_speed * Time.deltaTime;
-		if (m_offset > m_range) {
-			m_offset = m_range;
+		m_offset += m_direction * SPEED * Time.deltaTime;
+		if (m_offset > RANGE) {
+			m_offset = RANGE;
 			m_direction = -1f;
-		} else if (m_offset < -m_range) {
-			m_offset = -m_range;
+		} else if (m_offset < -RANGE) {
+			m_offset = -RANGE;
 			m_direction = 1f;
 		}
 		transform.position = Place(transform.position, m_offset);

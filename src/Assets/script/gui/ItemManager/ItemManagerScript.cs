@@ -387,14 +387,10 @@ public class ItemManagerScript : MonoBehaviour
 
     static void UtilsCheckAllEquipsIfUnlocked()
     {
-        bool t_unlocked = false;
+        bool t_unlocked = true;
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
-            if (t_item.Value.isEquippable && t_item.Value.isUnlocked)
-            {
-                t_unlocked = true;
-            }
-            else
+            if (t_item.Value.isEquippable && !t_item.Value.isUnlocked)
             {
                 t_unlocked = false;
             }
@@ -409,18 +405,16 @@ public class ItemManagerScript : MonoBehaviour
 
     static void UtilsCheckAllPrizeIfUnloced()
     {
-        bool t_unlocked = false;
+        bool t_unlocked = true;
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
             if (t_item.Value.itemType == 4003 || t_item.Value.itemType == 4004 || t_item.Value.itemType == 4005)
             {
-                if (t_item.Value.isUnlocked)
+                if (!t_item.Value.isUnlocked)
                 {
-                    t_unlocked = true;
-                    continue;
+                    t_unlocked = false;
                 }
             }
-            t_unlocked = false;
         }
 
         if (t_unlocked)
@@ -766,6 +760,8 @@ public class ItemManagerScript : MonoBehaviour
             ItemListScript.virtualItemsCollection[8000].quantity -= ItemListScript.virtualItemsCollection[p_itemID].price;
             PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
             UnlockItem(p_itemID);
+            m_eventDispatcher.ID = GameEventScript.EVENT_ACHIEVEMENT_FIRST_BUY;
+            m_eventInstance.DispatchEvent(m_eventDispatcher);
             
             m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
             ArrayList t_args = new ArrayList();
