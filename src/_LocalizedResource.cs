@@ -178,7 +178,6 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 
 	public string encode(string p_str)
 	{
-		this.init();
 		TextAsset _loadedTips = Resources.Load(RESOURCE_PATH + this.m_curLang + "/charmap") as TextAsset;
 		if (_loadedTips == null)
 			return p_str;

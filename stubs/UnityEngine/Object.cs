@@ -198,12 +198,11 @@ namespace UnityEngine
 	{
 		internal readonly List<Engine.Routine> m_routines = new List<Engine.Routine>();
 
-		public Coroutine StartCoroutine(IEnumerator p_routine)
+		public void StartCoroutine(IEnumerator p_routine)
 		{
 			Engine.Routine r = new Engine.Routine(this, p_routine);
 			m_routines.Add(r);
 			r.Step();
-			return r.handle;
 		}
 		public void StopAllCoroutines() { foreach (Engine.Routine r in m_routines) r.done = true; m_routines.Clear(); }
 		public static void print(object p_message) { Debug.Log(p_message); }

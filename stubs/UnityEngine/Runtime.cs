@@ -312,7 +312,6 @@ namespace UnityEngine
 	}
 
 	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction { internal Engine.Routine m_routine; }
 	public sealed class WaitForSeconds : YieldInstruction
 	{
 		internal readonly float m_seconds;
@@ -327,7 +326,6 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> m_fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string p_name, string p_value) { m_fields.Add(new KeyValuePair<string, string>(p_name, p_value)); }
-		public void AddField(string p_name, int p_value) { AddField(p_name, p_value.ToString(CultureInfo.InvariantCulture)); }
 	}
 
 	/// <summary>HTTP for the scripts: GET, or POST with a form's fields. The request completes before the constructor returns.</summary>
@@ -368,8 +366,7 @@ namespace UnityEngine
 		{
 			CultureInfo culture = CultureInfo.CurrentCulture;
 			object result = p_method == "getLanguage" ? culture.TwoLetterISOLanguageName
-				: p_method == "getCountry" ? (culture.Name.Contains("-") ? culture.Name.Substring(culture.Name.IndexOf('-') + 1) : string.Empty)
-				: p_method == "toString" ? culture.Name.Replace('-', '_') : null;
+				: p_method == "getCountry" ? (culture.Name.Contains("-") ? culture.Name.Substring(culture.Name.IndexOf('-') + 1) : string.Empty) : null;
 			return (T)result;
 		}
 		public void Dispose() { }

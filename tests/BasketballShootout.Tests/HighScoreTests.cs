@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
@@ -20,15 +21,15 @@ public class HighScoreTests
 		HttpListener server = GameServer.Start(url, scores);
 		try
 		{
+			HttpClient client = new HttpClient();
+			client.PostAsync(url + "items", new FormUrlEncodedContent(new Dictionary<string, string> { { "id", "8000" }, { "quantity", "25" } })).Wait();
 			ServerComScript.serverUrl = url;
-			Game.StartAtMainMenu();
-			ItemManagerScript.AddFunds(25);
-			int tickets = ItemListScript.virtualItemsCollection[8000].quantity;
+			Game.StartAtMainMenu();	// the main menu's start asks the server for the kept items
+			Assert.Equal(25, ItemListScript.virtualItemsCollection[8000].quantity);
+			Assert.Equal(25, PlayerPrefs.GetInt("8000"));
+			ItemManagerScript.AddFunds(5);
 			Game.Frames(5);
-
-			EventObjectScript answer = Exchange(GameEventScript.EVENT_REQUEST_NET_ITEMS, null, GameEventScript.EVENT_FEEDBACK_NET_ITEMS);
-			Assert.NotNull(answer);
-			Assert.Equal(tickets, ((Dictionary<int, int>)answer.data)[8000]);
+			Assert.Contains("8000,30", client.GetStringAsync(url + "items").Result.Split('\n'));
 
 			Game.Click("High Scores");
 			Game.Frames(3);

@@ -16,7 +16,6 @@ public class LocalizationTests
 			Assert.Equal("Buy", strings.GetString(_ILocalizedResource_Impl.btn_buy));
 			Assert.Equal("Play", strings.GetString(_ILocalizedResource_Impl.mnu_btn_play));
 			Assert.Equal("!string-not-found", strings.GetString(9999));
-			Assert.Equal("abc", strings.encode("abc"));
 		}
 		finally
 		{

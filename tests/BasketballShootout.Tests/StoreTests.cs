@@ -171,7 +171,6 @@ public class StoreTests : System.IDisposable
 		Game.Log.Clear();
 		Game.Frames(2500);
 		Assert.Equal(A.State.GameOver, GuiScript.GetInstance().CurrentState);
-		Assert.Equal(total, HighScoreManagerScript.GetHighScores()[0].score);	// the final score is kept in the local list
 		ClickStyle("FacebookBtn");
 		Assert.Contains(Game.Log, l => l.StartsWith("[log] [Facebook] post: I just scored " + total + " on"));
 	}

@@ -46,8 +46,8 @@ public class TrophyTests
 
 		Game.Click("[TrophyUnlockedTexture]");                  // a trophy's title and description, until the next tap
 		Assert.NotNull(GUI.Controls.Find(c => c.text == practice.title + " \n" + practice.description));
-		Game.Tap(160, 470);
-		Assert.Null(GUI.Controls.Find(c => c.text == practice.title + " \n" + practice.description));
+		Game.Tap(160, 100);                                     // where nothing is drawn
+		Assert.DoesNotContain(GUI.Controls, c => c.style == "boxAchv" && c.text.Contains(" \n"));
 
 		Game.Click(string.Empty);  // back
 		Assert.NotNull(Game.Control(Game.Text(EvtarelExtValues.id.mnu_btn_trophy)));

@@ -66,11 +66,6 @@ public class CommonEventDataScript {
 		GameOver
 	}
 
-	public enum PracticeGameState {
-		Playing,
-		Pause
-	}
-
 	// The GUI's events share EVENT_GUI_STATE: each mode's numbers lie in their own range,
 	// so a listener never takes another mode's button for one of its own.
 	public enum GuiEventArcadeData {
