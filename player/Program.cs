@@ -80,7 +80,7 @@ public static class Player
 					return "unknown command: " + w[0];
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is OverflowException)
 		{
 			return "bad command: " + p_command + " (" + e.Message + ")";
 		}

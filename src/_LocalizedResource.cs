@@ -162,7 +162,8 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 		}
 		catch (Exception)
 		{
-			this.m_curLang = (Languages)Enum.Parse(typeof(Languages), Languages.EN.ToString());
+			//Chinese of another country than the mainland's
+			this.m_curLang = (Languages)Enum.Parse(typeof(Languages), _sLang.StartsWith("zh") ? Languages.ZH.ToString() : Languages.EN.ToString());
 		}
 	}
 
@@ -244,7 +245,7 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 	{
 		this.init();
 
-		MemoryStream _contents = new MemoryStream((Resources.Load(RESOURCE_PATH + this.m_curLang + "/strings") as TextAsset).bytes);
+		MemoryStream _contents = new MemoryStream(this.LoadResource<TextAsset>("strings").bytes);
 
 		StreamReader _sr = new StreamReader(_contents);
 		int _curStr = 0;

@@ -15,15 +15,15 @@ public class EvtarelCallWebExt: MonoBehaviour{
 	{
         id = p_id;
         m_isRequestProcessed = false;
+		if(this.wwwForm != null)
+			m_www = new WWW(this.url, this.wwwForm);
+		else
+			m_www = new WWW(this.url);
 		return this.m_www;
 	}
 
 	IEnumerator CallWebIE() {
 		
-		if(this.wwwForm != null)
-			m_www = new WWW(this.url, this.wwwForm);
-		else
-			m_www = new WWW(this.url);
 		EvtarelExt.WebRequests.AddValueToWebRequestDicitonary(id, m_www);
 
 		yield return m_www;

@@ -156,8 +156,9 @@ public class MessageNotifierScript : MonoBehaviour
 				m_timerHandler.EndTimer(TIMER_ID);
 			}
 			
-			//removing dispatched message that is already shown
+			//removing dispatched message that is already shown; the next one is sized anew
 			m_eventStack.RemoveAt(0);
+			m_isChanged = true;
 		}
 		else if(m_isNotifierShown)
 		{

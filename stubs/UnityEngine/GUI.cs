@@ -20,6 +20,7 @@ namespace UnityEngine
 		public static GUIStyle none { get { return new GUIStyle(); } }
 		public GUIStyle() { name = string.Empty; }
 		public GUIStyle(string p_name) { name = p_name; }
+		public GUIStyle(GUIStyle p_other) { name = p_other.name; alignment = p_other.alignment; normal.background = p_other.normal.background; }
 		public static implicit operator GUIStyle(string p_name) { return GUI.skin.GetStyle(p_name); }
 	}
 

@@ -7,7 +7,7 @@ public class BallPowerupScript : MonoBehaviour
 
     void Start()
     {
-        m_randomBall = Random.Range(1, 2);
+        m_randomBall = Random.Range(1, 3);
         m_powerupBallActive = false;
         InitializeObjects();
     }

@@ -9,11 +9,13 @@ public class BirdSplatScript : MonoBehaviour
     private Vector2 m_size;
     private Renderer m_renderer;
     private int m_lastIndex = -1;
+    private float m_startTime;
 
     void Start()
     {
         m_size = new Vector2(1f / ROW, 1f);
         m_renderer = renderer;
+        m_startTime = Time.timeSinceLevelLoad;
         if (m_renderer == null)
         {
             enabled = false;
@@ -22,7 +24,7 @@ public class BirdSplatScript : MonoBehaviour
 
     void Update()
     {
-        int _index = (int)(Time.timeSinceLevelLoad * FPS) % ROW;
+        int _index = (int)((Time.timeSinceLevelLoad - m_startTime) * FPS) % ROW;
 
         if (_index < m_lastIndex)
         {

@@ -41,7 +41,7 @@ namespace EvtarelExt {
 			}
 			_ILocalizedResource_Impl.Languages t_result;
 			if (!Enum.TryParse(t_lang.ToUpper(), out t_result)) {
-				t_result = _ILocalizedResource_Impl.Languages.EN;
+				t_result = t_lang.StartsWith("zh") ? _ILocalizedResource_Impl.Languages.ZH : _ILocalizedResource_Impl.Languages.EN;
 			}
 			return t_result;
 		}

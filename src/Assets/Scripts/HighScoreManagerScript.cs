@@ -154,46 +154,55 @@ public class HighScoreManagerScript : MonoBehaviour {
 		obj.rankNumber = 1;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE1, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME2;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE2;
 		obj.rankNumber = 2;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE2, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME3;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE3;
 		obj.rankNumber = 3;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE3, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME4;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE4;
 		obj.rankNumber = 4;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE4, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME5;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE5;
 		obj.rankNumber = 5;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE5, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME6;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE6;
 		obj.rankNumber = 6;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE6, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME7;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE7;
 		obj.rankNumber = 7;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE7, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME8;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE8;
 		obj.rankNumber = 8;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE8, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME9;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE9;
 		obj.rankNumber = 9;
 		m_hash.Add(KEY_HIGHSCORE_RANKSCORE9, obj);
 		
+		obj = new HighScoreItemScript();
 		obj.rankName = KEY_HIGHSCORE_RANKNAME10;
 		obj.rankScore = KEY_HIGHSCORE_RANKSCORE10;
 		obj.rankNumber = 10;

@@ -340,7 +340,7 @@ public class PowerUpScript : MonoBehaviour
                 }
                 else
                 {
-                    m_powerUpsProps.slowTimeActive = TRUE;
+                    m_powerUpsProps.slowTimeActive = FALSE;
                     m_event.ID = GameEventScript.EVENT_REMOVE_DARKENED_LIGHTS;
                     m_event.data = GameObject.Find("Point light").transform;
                     m_eventManager.DispatchEvent(m_event);
@@ -390,6 +390,7 @@ public class PowerUpScript : MonoBehaviour
 
     private void ActivatePowerUp()
     {
+        m_timerHandler.RemoveTimer(POWERUP_ENABLE_TIMER_ID);
         m_powerUpsProps.powerEnableTime = 0;
         switch (m_powerUpsProps.randPower)
         {

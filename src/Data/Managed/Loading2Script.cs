@@ -123,7 +123,7 @@ public class Loading2Script : MonoBehaviour
     private void ShowSplashScreen()
     {
         m_animation = true;
-        m_isLoad = true;
+        m_isLoad = m_asyncOperation == null;
         GUI.DrawTexture(m_bgRect, m_bgTexture2d);
         GUI.DrawTexture(m_animationRect,m_animationTexture2d);
         GUI.Label(Rect.MinMaxRect(0.0f, Screen.height * 0.75f, Screen.width, Screen.height), 

@@ -122,7 +122,7 @@ public class PracticeCoreScript : MonoBehaviour
 
     private void OnApplicationFocus(bool p_focus)
     {
-        if(m_currentGameState == PracticeGameState.Playing)
+        if(!p_focus && m_currentGameState == PracticeGameState.Playing)
         {
             m_currentGameState = PracticeGameState.Pause;
             SetGameToPause();

@@ -59,7 +59,8 @@ public class ChallengeBallControllerScript : MonoBehaviour {
         	ray				= Camera.main.ScreenPointToRay(touch.position);	
 			
 			//Initial Stage
-        	if (Physics.Raycast(ray, out m_raycastHit, 100) && !m_isBallReady) {
+        	if (Physics.Raycast(ray, out m_raycastHit, 100) && !m_isBallReady && (m_raycastHit.transform.gameObject.layer == SELECTED_BALL_LAYER
+				|| m_raycastHit.transform.gameObject.layer == ALL_BALL_LAYER)) {
 				setPosition(touch);
 				s_strCurrentBall		= m_raycastHit.collider.transform.name;
 				GameObject 	p_ballTest 	= GameObject.Find(s_strCurrentBall);

@@ -212,7 +212,7 @@ public class GameSoundManagerScript : MonoBehaviour
                 m_netClip = Resources.Load("audio/NetSwishSound") as AudioClip;
                 m_netSound.clip = m_netClip;
 
-                m_ringSound.volume = m_netSound.volume = GetFXVolume();
+                m_ringSound.volume = m_netSound.volume = PlayerPrefs.GetInt( AUDIO_SAVED_SOUND_FX_MUTE ) == MUTE? 0f : GetFXVolume();
             }
         }
 
@@ -247,7 +247,7 @@ public class GameSoundManagerScript : MonoBehaviour
 			m_gameFXSound.volume = PlayerPrefs.GetInt( AUDIO_SAVED_SOUND_FX_MUTE ) == MUTE? 0f : PlayerPrefs.GetFloat( AUDIO_SAVED_SOUND_FX, 1.0f ) * 0.5f;
 		
 
-		m_bgm.audio.volume = PlayerPrefs.GetInt( AUDIO_SAVED_SOUND_BGM_MUTE ) == MUTE? 0f : PlayerPrefs.GetFloat( AUDIO_SAVED_SOUND_BGM, 1.0f ) * 0.5f;	
+		AdjustBgm();
 
 		//Load sounds
 		m_heartBeat = Resources.Load( AUDIO_HEARTBEAT_SOUND ) as AudioClip;
@@ -531,18 +531,23 @@ public class GameSoundManagerScript : MonoBehaviour
 	
 	public static void UnmuteBGM()
 	{	
-		m_bgm.audio.volume = PlayerPrefs.GetFloat( AUDIO_SAVED_SOUND_BGM );
+		PlayerPrefs.SetInt( AUDIO_SAVED_SOUND_BGM_MUTE, 0 );
+		PlayerPrefs.Save();
+		AdjustBgm();
 	}
 	
 	public static void MuteFX()
 	{
 		PlayerPrefs.SetInt( AUDIO_SAVED_SOUND_FX_MUTE, MUTE );
 		PlayerPrefs.Save();
+		AdjustFx();
 	}
 	
 	public static void UnmuteFX()
 	{	
-		m_bgm.audio.volume = PlayerPrefs.GetFloat( AUDIO_SAVED_SOUND_FX );	
+		PlayerPrefs.SetInt( AUDIO_SAVED_SOUND_FX_MUTE, 0 );
+		PlayerPrefs.Save();
+		AdjustFx();
 	}		
 		
 	public static void SetBGMVolume( float p_volume )
@@ -642,7 +647,18 @@ public class GameSoundManagerScript : MonoBehaviour
 		}
 	}
 	
-	private static void AdjustBgm() { m_bgm.volume = PlayerPrefs.GetFloat( AUDIO_SAVED_SOUND_BGM ) * ( m_mode == LEVEL_MAIN_MENU? 0.5f : 1 ); }
+	private static void AdjustBgm() { m_bgm.volume = PlayerPrefs.GetInt( AUDIO_SAVED_SOUND_BGM_MUTE ) == MUTE? 0f : GetBGMVolume() * ( m_mode == LEVEL_MAIN_MENU? 0.5f : 1 ); }
+	
+	// the effects' sources at the kept volume, as Start sets them; silent while muted
+	private static void AdjustFx()
+	{
+		float t_volume = PlayerPrefs.GetInt( AUDIO_SAVED_SOUND_FX_MUTE ) == MUTE? 0f : GetFXVolume();
+		foreach( AudioSource t_source in new AudioSource[] { m_interfaceSound, m_powerSound, m_ringSound, m_netSound } )
+		{
+			if( t_source != null ) t_source.volume = t_volume;
+		}
+		if( m_gameFXSound != null ) m_gameFXSound.volume = t_volume * 0.5f;
+	}
 	
 	void OnDestroy() 
 	{	

@@ -23,7 +23,7 @@ public class CourtEffectScript : MonoBehaviour {
 	public static void SetCourtObjectTexture(Transform p_target, string p_texture) {
 		Texture tex = Resources.Load(p_texture) as Texture;
 		
-		if(p_texture != null) {
+		if(tex != null) {
 			p_target.renderer.material.mainTexture = tex;
 		}
 	}
@@ -36,7 +36,7 @@ public class CourtEffectScript : MonoBehaviour {
 	public static void SetCourtObjectMaterial(Transform p_target, string p_texture) {
 		Material mat = Resources.Load(p_texture) as Material;
 		
-		if(p_texture != null) {
+		if(mat != null) {
 			p_target.renderer.material = mat;
 		}
 	}
@@ -92,6 +92,9 @@ public class CourtEffectScript : MonoBehaviour {
 	/// <param name="p_bigRing">If set to <c>true</c> p_big ring.</param>
 	public static void SetRingSize(bool p_bigRing) {
 		Debug.Log("Increase size");
+		if(m_ring == null && GameObject.Find("RingBoardHolder") != null) {
+			m_ring = GameObject.Find("RingBoardHolder").transform.FindChild("RingNet").FindChild("Ring");
+		}
 		if(m_ring != null) {
 			GameObject holder = GameObject.Find("RingBoardHolder");
 			

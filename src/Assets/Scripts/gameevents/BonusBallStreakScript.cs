@@ -48,7 +48,7 @@ public class BonusBallStreakScript : MonoBehaviour {
 			
 			break;
 		case "HippoMouth":
-			if(this.m_frontWallHit) {
+			if(this.m_frontWallHit && !this.m_missedShot) {
 				this.m_msg.ID 			= GameEventScript.EVENT_BONUS_MODE_STREAK;
 				this.m_ems.DispatchEvent(this.m_msg);
 				this.m_missedShot 		= true;

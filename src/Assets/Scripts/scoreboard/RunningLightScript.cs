@@ -19,22 +19,22 @@ public class RunningLightScript : MonoBehaviour {
 			m_lightArray[1, 25].SetActive(false);	
 			m_lightArray[0, 12].SetActive(false);
 			
-			m_lightArray[0, m_lightIndex].SetActive(false);
-			m_lightArray[1, m_lightHalf].SetActive(false);
+			m_lightArray[0, m_lightIndex].SetActive(true);
+			m_lightArray[1, m_lightHalf].SetActive(true);
 			
-			m_lightArray[1, m_lightIndex].SetActive(false);	
-			m_lightArray[0, m_lightHalf].SetActive(false);
+			m_lightArray[1, m_lightIndex].SetActive(true);	
+			m_lightArray[0, m_lightHalf].SetActive(true);
 		} else if((m_lightIndex > 0 && m_lightHalf > 0) && (m_lightIndex < 26)) {
 			m_lightArray[0, m_lightIndex-1].SetActive(false);
 			m_lightArray[1, m_lightHalf-1].SetActive(false);
 			m_lightArray[1, m_lightIndex-1].SetActive(false);	
 			m_lightArray[0, m_lightHalf-1].SetActive(false);
 				
-			m_lightArray[0, m_lightIndex].SetActive(false);
-			m_lightArray[1, m_lightHalf].SetActive(false);
+			m_lightArray[0, m_lightIndex].SetActive(true);
+			m_lightArray[1, m_lightHalf].SetActive(true);
 				
-			m_lightArray[1, m_lightIndex].SetActive(false);	
-			m_lightArray[0, m_lightHalf].SetActive(false);	
+			m_lightArray[1, m_lightIndex].SetActive(true);	
+			m_lightArray[0, m_lightHalf].SetActive(true);	
 		}
 	}
 	
@@ -48,7 +48,7 @@ public class RunningLightScript : MonoBehaviour {
 	}
 	
 	void Update() {
-		this.m_iterator += m_increment;
+		this.m_iterator += Time.deltaTime;
 		
 		if(this.m_iterator >= 0.03f && !this.m_shot) {
 			this.m_shot = true;

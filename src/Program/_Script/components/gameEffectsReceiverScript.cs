@@ -277,7 +277,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 GameEffectsScript.ScoreboardControl(3);
                 ControlEffectsGroup(false, false, false, false);
                 GameObject BearTrigger = GameObject.Find("Hippo");
-                BearTrigger.AddComponent<BonusStreakTriggerScript>();
+                if (BearTrigger.GetComponent<BonusStreakTriggerScript>() == null) BearTrigger.AddComponent<BonusStreakTriggerScript>();
                 break;
             case CommonEventDataScript.ArcadeGameState.BonusFinished:
                 m_bonusMode = false;

@@ -172,7 +172,7 @@ public class ChallengeCoreScript : MonoBehaviour
 	}
 	
 	private void OnApplicationFocus(bool p_focus){
-		if(m_currentGameState == CommonEventDataScript.ChallengeGameState.Playing){
+		if(!p_focus && m_currentGameState == CommonEventDataScript.ChallengeGameState.Playing){
 			m_currentGameState = CommonEventDataScript.ChallengeGameState.Pause;
 			SetGameToPause();
 		}
@@ -194,6 +194,7 @@ public class ChallengeCoreScript : MonoBehaviour
 		}
 		
 		if(m_timerHandler.IsTimerValid(STACK_CLEARED_TIMER_ID) && m_timerHandler.IsTimerEnd(STACK_CLEARED_TIMER_ID)){
+			DestroyChallengeBalls();
 			if(currStackNum < STACK4){
 				SetCurrentStack(currStackNum += 1);
 				m_currentGameState = CommonEventDataScript.ChallengeGameState.Playing;
@@ -207,7 +208,6 @@ public class ChallengeCoreScript : MonoBehaviour
 			}
 			m_timerHandler.RemoveTimer(STACK_CLEARED_TIMER_ID);
 			m_birdObject.SetActiveRecursively(false);
-			DestroyChallengeBalls();
 		}
 	}
 	

@@ -133,7 +133,7 @@ public class TeleportBallScript : MonoBehaviour
 
         int teleBallPlaced = (m_ballSpawn == null) ? 0 : 1;
 
-        PlayerPrefs.SetInt(BALL_TELEPORT_POINT, teleBallPlaced);
+        PlayerPrefs.SetInt(PORT_SHOWN, teleBallPlaced);
         PlayerPrefs.Save();
     }
 
@@ -153,7 +153,7 @@ public class TeleportBallScript : MonoBehaviour
 
         m_counter = PlayerPrefs.GetInt(BALL_COUNTER);
 
-        if(PlayerPrefs.GetInt(BALL_TELEPORT_POINT) != 1)
+        if(PlayerPrefs.GetInt(PORT_SHOWN) != 1)
         {
             Destroy(m_ballSpawn);
         }

@@ -667,7 +667,8 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 
 			DispatchCurrentScore(m_gameProperties.bonusScore);
 
-			//Create a new set of bonus balls
+			//Create a new set of bonus balls, unless resumed from a pause
+			if (!GameObject.Find("BonusBallHolder")) {
 			GameObject newObject = (GameObject)Instantiate(Resources.Load("prefabs/BonusBallHolderPrefab"));
 			Vector3 BonusBallPos = GameObject.Find("BallSpawnPt").transform.position;
 			newObject.transform.position = BonusBallPos;
@@ -675,6 +676,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			newObject.name = "BonusBallHolder";
 			
 			ResetBonusBall();
+			}
 
 		}
 
@@ -857,7 +859,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 	
 	void OnApplicationFocus(bool p_focus){
 		//check if its not a pop up or lock screen
-		if (m_currentGameState == CommonEventDataScript.ArcadeGameState.Playing) {
+		if (!p_focus && m_currentGameState == CommonEventDataScript.ArcadeGameState.Playing) {
 			m_isGameStateChange = true;
 			SetGameToPause();
 			//save the arcade state into the player prefs

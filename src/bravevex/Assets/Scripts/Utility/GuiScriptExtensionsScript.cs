@@ -108,7 +108,7 @@ public static class GuiScriptExtensionsScript
 
     public static void ShowBuyFullScreen(this GuiScript p_guiScript)
     {
-        m_customGuiStyle = GUI.skin.GetStyle("Box");
+        m_customGuiStyle = new GUIStyle(GUI.skin.GetStyle("Box"));
         m_customGuiStyle.alignment = TextAnchor.UpperLeft;
         m_customGuiStyle.normal.background = null;
 
