@@ -1,7 +1,8 @@
 // Arcade mode through the player's ArcadeScene: a new game to Playing and a scored ball; the level won at its required
 // score or lost when the time runs out (the final score reaching the high scores); the bonus stage after level 10 with
-// its tickets and prize, then the next stage, whose board swings about the same place when continued, and the arcade
-// cleared after stage 3's bonus, paused and continued; pause, save and continue after a restart.
+// its running lights, paused and resumed, its tickets and prize, then the next stage, whose board swings about the same
+// place when continued, and the arcade cleared after stage 3's bonus, paused and continued; pause, save and continue
+// after a restart.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -118,6 +119,12 @@ public class ArcadeTests
 		Assert.Null(GameObject.FindWithTag("ringBoard"));
 
 		Game.Frames(50);
+		Assert.Contains(Engine.Objects, o => o.name.StartsWith("BlueLightOn"));   // the scoreboard's running lights
+		Game.Tap(280, 20);                          // paused and resumed: still one holder of bonus balls
+		Game.Click(Game.Text(Id.btn_resume));
+		Assert.Equal(A.State.PlayingBonus, Gui.CurrentState);
+		Assert.Single(Engine.Objects, o => o.name == "BonusBallHolder");
+		Assert.Single(GameObject.Find("Hippo").Components, c => c is BonusStreakTriggerScript);
 		Score("BonusBall1", "BonusHit");
 		Assert.Equal(2, Gui.CurrentScore);
 		Game.Frames(1500 + 160);

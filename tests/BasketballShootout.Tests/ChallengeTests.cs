@@ -1,5 +1,6 @@
 // Challenge mode: the stacks chosen on the stack selection, the challenges StackManagerScript counts from the shots,
-// what it keeps, the reward of a cleared stack, the clock of stack 1, and the way back to the main menu.
+// what it keeps, the reward of a cleared stack, the bird's splat, the clock of stack 1 (also when the stack is cleared
+// as it runs out), and the way back to the main menu.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -94,6 +95,26 @@ public class ChallengeTests
 		Assert.Equal(3, GuiScript.GetInstance().CurrentStack);
 		Assert.Equal(A.State.PlayingChallenge, GuiScript.GetInstance().CurrentState);
 		Assert.NotNull(GameObject.FindWithTag("Bird"));
+
+		while ((int)(Time.timeSinceLevelLoad * 8) % 5 != 4) Game.Frames(1);    // hit in the bird's last frame: the splat
+		Game.Run("mouse down Ball1 160 420");                                  // still plays its five from the start
+		Game.Run("trigger Bird Ball1");
+		Game.Frames(20);
+		Assert.NotNull(GameObject.Find("BirdSplatPrefab(Clone)"));
+		Game.Frames(20);
+		Assert.Null(GameObject.Find("BirdSplatPrefab(Clone)"));
+	}
+
+	[Fact]
+	public void StackOneClearedJustBeforeItsMinuteEndsGoesOnToStackTwoWithItsBalls()
+	{
+		StartStack(Id.chl_stk01);
+		Game.Frames(2800);
+		for (int n = 0; n < 7; n++) Score();      // 3, 5 and 7 in a row: the stack cleared
+		Game.Frames(300);                         // the minute runs out, then the cleared stack's five seconds
+		Assert.Equal(1, GuiScript.GetInstance().CurrentStack);
+		Assert.Equal(A.State.PlayingChallenge, GuiScript.GetInstance().CurrentState);
+		Assert.NotNull(GameObject.Find("Ball1"));
 	}
 
 	[Fact]

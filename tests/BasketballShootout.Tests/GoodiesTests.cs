@@ -1,5 +1,5 @@
 // Goodies: the item shop (buying, too few tickets, power-up levels), the lockers (equipping, prizes), the themes the
-// game courts show, and the settings volumes.
+// game courts show, and the settings volumes and mutes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -161,8 +161,13 @@ public class GoodiesTests : IDisposable
 	}
 
 	[Fact]
-	public void SettingsSlidersSetTheKeptVolumesAndTheScreenReopensWithThem()
+	public void SettingsSlidersAndMutesSetTheKeptVolumesThatTheSoundsFollow()
 	{
+		GameSoundManagerScript.MuteBGM();                           // muted and unmuted before any slider: the kept volume
+		GameSoundManagerScript.UnmuteBGM();
+		Assert.Equal(0.5f, Camera.main.GetComponent<AudioSource>().volume);
+		Assert.Equal(0, PlayerPrefs.GetInt("game_soundBgmMute"));
+
 		Game.Click(Game.Text(Id.mnu_btn_settings));
 		GUI.Control music = GUI.Controls.FindAll(c => c.kind == "slider")[0];
 		GUI.Control sfx = GUI.Controls.FindAll(c => c.kind == "slider")[1];
@@ -175,5 +180,18 @@ public class GoodiesTests : IDisposable
 		Press("BackBtn");
 		Game.Click(Game.Text(Id.mnu_btn_settings));
 		Assert.Equal(new[] { "0.25", "0.75" }, GUI.Controls.FindAll(c => c.kind == "slider").ConvertAll(c => c.text));
+
+		Press("BackBtn");
+		GameSoundManagerScript.MuteFX();                            // effects muted: the buttons', and in a game the net's and the board's
+		Assert.Equal(0f, GameObject.Find("Interface Sounds").GetComponent<AudioSource>().volume);
+		Game.Click("Play");
+		Game.Click("Practice");
+		AudioSource net = GameObject.Find("checkerTwo").GetComponent<AudioSource>();
+		Assert.Equal(0f, net.volume);
+		Assert.Equal(0f, GameObject.Find("BoneNetholder").GetComponent<AudioSource>().volume);
+		GameSoundManagerScript.UnmuteFX();                          // unmuted: the effects at the kept volume, the music as it was
+		Assert.Equal(0.75f, net.volume, 2);
+		Assert.Equal(0.25f, Camera.main.GetComponent<AudioSource>().volume, 2);
+		Assert.Equal(0, PlayerPrefs.GetInt("game_soundFXMute"));
 	}
 }

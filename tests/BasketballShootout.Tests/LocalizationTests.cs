@@ -10,7 +10,7 @@ public class LocalizationTests
 		CultureInfo before = CultureInfo.CurrentCulture;
 		try
 		{
-			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			CultureInfo.CurrentCulture = new CultureInfo("ja-JP");       // no Japanese strings data: the English ones
 			Game.StartAtMainMenu();
 			ILocalizedResource strings = LocalizationManager.GetInstance();
 			Assert.Equal("Buy", strings.GetString(_ILocalizedResource_Impl.btn_buy));
