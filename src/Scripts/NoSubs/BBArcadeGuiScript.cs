@@ -35,12 +35,6 @@ namespace BBGuiExtensions
 				if(m_itemSelection == null)
 				{
 					m_itemSelection = ItemManagerScript.GetUnBougthItems();
-					if(m_itemSelection.Count == 0)
-					{
-						//nothing left to offer
-						p_gs.DispatchEvent(CommonEventDataScript.GuiEventArcadeData.CancelAds);
-						return;
-					}
 					pickOne = (int)Random.Range(0, m_itemSelection.Count);
 					
 					m_item = ((ItemObjectScript)m_itemSelection[pickOne]).ID;
