@@ -92,11 +92,11 @@ public class CourtEffectScript : MonoBehaviour {
 	/// <param name="p_bigRing">If set to <c>true</c> p_big ring.</param>
 	public static void SetRingSize(bool p_bigRing) {
 		Debug.Log("Increase size");
-		if(m_ring == null && GameObject.Find("RingBoardHolder") != null) {
-			m_ring = GameObject.Find("RingBoardHolder").transform.FindChild("RingNet").FindChild("Ring");
+		GameObject holder = GameObject.Find("RingBoardHolder");
+		if(m_ring == null && holder != null) {
+			m_ring = holder.transform.FindChild("RingNet").FindChild("Ring");
 		}
 		if(m_ring != null) {
-			GameObject holder = GameObject.Find("RingBoardHolder");
 			
 			m_ring.localScale = p_bigRing ? new Vector3(holder.transform.localScale.x*1.5f, holder.transform.localScale.y*1.5f, holder.transform.localScale.z*1.5f)
 										  : new Vector3(holder.transform.localScale.x, holder.transform.localScale.y, holder.transform.localScale.z);

@@ -3,7 +3,6 @@ using UnityEngine;
 public class RunningLightScript : MonoBehaviour {
 	private GameObject[,] m_lightArray;
 	
-	private float m_increment;
 	private float m_iterator;
 	private int m_lightIndex;
 	private int m_lightHalf;
@@ -43,7 +42,6 @@ public class RunningLightScript : MonoBehaviour {
 		
 		m_lightArray 	= instance.lightsArray;
 		
-		m_increment		 			= Time.deltaTime;
 		this.m_iterator = this.m_lightIndex = 0;
 	}
 	
