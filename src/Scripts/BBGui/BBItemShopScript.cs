@@ -9,19 +9,19 @@ namespace BBGuiExtensions
     {
         public static void ShowItemShopScreen(this G p_gs)
         {
-            GUI.Box(p_gs.bbRects[0],string.Empty,"GoodiesBg");
+            GUI.Box(p_gs.bbRects[ARect.FULL_SCREEN],string.Empty,"GoodiesBg");
 
             /* TIER 1 TOOLBAR */
-            p_gs.Tier1Toolbar = GUI.Toolbar(p_gs.bbRects[89], p_gs.Tier1Toolbar
+            p_gs.Tier1Toolbar = GUI.Toolbar(p_gs.bbRects[ARect.TOOLBAR_AREA], p_gs.Tier1Toolbar
                                             , p_gs.tier1Content,"btnGrey");
             switch(p_gs.Tier1Toolbar){
                 case 0:
                 
-                    p_gs.Tier2Toolbar = GUI.Toolbar(p_gs.bbRects[16],p_gs.Tier2Toolbar,
+                    p_gs.Tier2Toolbar = GUI.Toolbar(p_gs.bbRects[ARect.MENU_BTNS_11],p_gs.Tier2Toolbar,
                                                     p_gs.tier2Content, "btnGrey");
                     switch(p_gs.Tier2Toolbar){
                         case 0:
-                            GUI.BeginGroup(p_gs.bbRects[54]);//ball sub category
+                            GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_EQUIP]);//ball sub category
                             int totBalls   = ItemListScript.buyableBallIDArray.Length;
                             int j = 0;
 
@@ -35,15 +35,15 @@ namespace BBGuiExtensions
 
                                     GUI.BeginGroup(rect,string.Empty,"box");
 
-                                    GUI.Box(p_gs.bbRects[59]
+                                    GUI.Box(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_IMG]
                                             ,string.Empty
                                             ,p_gs.itemShopTextures[item.ID]);
 
-                                    GUI.Label(p_gs.bbRects[60], item.itemName);
+                                    GUI.Label(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_NAME], item.itemName);
 
-                                    GUI.Label(p_gs.bbRects[61], "" + item.price);
+                                    GUI.Label(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_PRICE], "" + item.price);
                                     if(!item.isUnlocked){
-                                        if(GUI.Button(p_gs.bbRects[62],
+                                        if(GUI.Button(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_BUY],
                                                    p_gs.bbStrings[EvtarelExtValues.id.btn_buy],
                                                    "btnMain"))
                                         {
@@ -51,7 +51,7 @@ namespace BBGuiExtensions
                                             p_gs.CurrentState = A.State.BuyBall;
                                         }
                                     }else{
-                                        GUI.Box(p_gs.bbRects[63], string.Empty, "MineMisc");
+                                        GUI.Box(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_BOUGHT], string.Empty, "MineMisc");
                                     }
                                     GUI.EndGroup();
                                     j++;
@@ -59,16 +59,16 @@ namespace BBGuiExtensions
                             }
                             GUI.EndGroup();
                             if (p_gs.NavShopBall > 0)
-                                if(GUI.Button(p_gs.bbRects[71],"", "Arrow2Btn")){
+                                if(GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_L],"", "Arrow2Btn")){
                                     p_gs.NavShopBall--;
                                 }
                             if (p_gs.NavShopBall < 3)
-                                if(GUI.Button(p_gs.bbRects[72],"", "ArrowBtn")){
+                                if(GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_R],"", "ArrowBtn")){
                                     p_gs.NavShopBall++;
                                 }
                         break;
                         case 1:
-                            GUI.BeginGroup(p_gs.bbRects[54]);//court sub category
+                            GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_EQUIP]);//court sub category
                             int totBaloncestos = ItemListScript.buyableCourtIDArray.Length;
                             int k = 0;
 
@@ -82,14 +82,14 @@ namespace BBGuiExtensions
 
                                     GUI.BeginGroup(rect,string.Empty,"box");
 
-                                    GUI.Box(p_gs.bbRects[59]
+                                    GUI.Box(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_IMG]
                                             ,string.Empty
                                             ,p_gs.itemShopTextures[item.ID]);
 
-                                    GUI.Label(p_gs.bbRects[60], item.itemName);
-                                    GUI.Label(p_gs.bbRects[61], "" + item.price);
+                                    GUI.Label(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_NAME], item.itemName);
+                                    GUI.Label(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_PRICE], "" + item.price);
                                     if(!item.isUnlocked){
-                                        if(GUI.Button(p_gs.bbRects[62],
+                                        if(GUI.Button(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_BUY],
                                                    p_gs.bbStrings[EvtarelExtValues.id.btn_buy],
                                                    "btnMain"))
                                         {
@@ -97,7 +97,7 @@ namespace BBGuiExtensions
                                             p_gs.CurrentState = A.State.BuyCourt;
                                         }
                                     }else{
-                                        GUI.Box(p_gs.bbRects[63], string.Empty, "MineMisc");
+                                        GUI.Box(p_gs.bbRects[ARect.GOODS_EQUIP_ITEM_BOUGHT], string.Empty, "MineMisc");
                                     }
                                     GUI.EndGroup();
                                     k++;
@@ -106,27 +106,27 @@ namespace BBGuiExtensions
                             GUI.EndGroup();
 
                             if (p_gs.NavShopCourt > 0)
-                                if(GUI.Button(p_gs.bbRects[71],"", "Arrow2Btn")){
+                                if(GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_L],"", "Arrow2Btn")){
                                     p_gs.NavShopCourt--;
                                 }
                             if (p_gs.NavShopCourt< 1)
-                                if(GUI.Button(p_gs.bbRects[72],"", "ArrowBtn")){
+                                if(GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_R],"", "ArrowBtn")){
                                     p_gs.NavShopCourt++;
                                 }
                         break;
                     }
                 break;
                 case 1:
-                    GUI.BeginGroup(p_gs.bbRects[53]);
+                    GUI.BeginGroup(p_gs.bbRects[ARect.GOODS]);
 
                     /* BIG RING */
                     GUI.BeginGroup(p_gs.gPowItmRects[0], string.Empty, "box");
 
-                    GUI.Box(p_gs.bbRects[64], string.Empty, "BigRingPowup");
-                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_bigring]);
-                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2003].price);
+                    GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "BigRingPowup");
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_bigring]);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2003].price);
 
-                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
                     int level =  ItemManagerScript.GetPowerUpLevel(2003);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -134,12 +134,12 @@ namespace BBGuiExtensions
                     GUI.EndGroup(); //upgrade stage
 
                     if(level < 3){
-                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                        if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
                             p_gs.BuyingItem = 2003;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
-                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                        GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
                     }
 
                     GUI.EndGroup();//container
@@ -147,11 +147,11 @@ namespace BBGuiExtensions
                     /* SLOWTIME */
                     GUI.BeginGroup(p_gs.gPowItmRects[1], string.Empty, "box");
 
-                    GUI.Box(p_gs.bbRects[64], string.Empty, "SlowtimePowup");
-                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_slowtime]);
-                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2002].price);
+                    GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "SlowtimePowup");
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_slowtime]);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2002].price);
 
-                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
                     level =  ItemManagerScript.GetPowerUpLevel(2002);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -159,12 +159,12 @@ namespace BBGuiExtensions
                     GUI.EndGroup(); //upgrade stage
 
                     if(level < 3){
-                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                        if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
                             p_gs.BuyingItem = 2002;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
-                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                        GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
                     }
 
                     GUI.EndGroup();//container
@@ -172,11 +172,11 @@ namespace BBGuiExtensions
                     /* SMALLBALL */
                     GUI.BeginGroup(p_gs.gPowItmRects[2], string.Empty, "box");
 
-                    GUI.Box(p_gs.bbRects[64], string.Empty, "SmallballPowup");
-                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_smallball]);
-                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2001].price);
+                    GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "SmallballPowup");
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_smallball]);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2001].price);
 
-                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
                     level =  ItemManagerScript.GetPowerUpLevel(2001);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -184,12 +184,12 @@ namespace BBGuiExtensions
                     GUI.EndGroup(); //upgrade stage
 
                     if(level < 3){
-                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                        if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
                             p_gs.BuyingItem = 2001;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
-                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                        GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
                     }
 
                     GUI.EndGroup();//container
@@ -197,11 +197,11 @@ namespace BBGuiExtensions
                     /* TELEBALL */
                     GUI.BeginGroup(p_gs.gPowItmRects[3], string.Empty, "box");
 
-                    GUI.Box(p_gs.bbRects[64], string.Empty, "TeleportPowup");
-                    GUI.Label(p_gs.bbRects[65], p_gs.bbStrings[EvtarelExtValues.id.powup_title_teleball]);
-                    GUI.Label(p_gs.bbRects[66], ""+ItemListScript.virtualItemsCollection[2004].price);
+                    GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "TeleportPowup");
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_teleball]);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2004].price);
 
-                    GUI.BeginGroup(p_gs.bbRects[68]); //upgrade stage
+                    GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
                     level =  ItemManagerScript.GetPowerUpLevel(2004);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -209,12 +209,12 @@ namespace BBGuiExtensions
                     GUI.EndGroup(); //upgrade stage
 
                     if(level < 3){
-                        if(GUI.Button(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
+                        if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
                             p_gs.BuyingItem = 2004;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
-                        GUI.Box(p_gs.bbRects[69],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
+                        GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnGrey");
                     }
 
                     GUI.EndGroup();//container
@@ -225,10 +225,10 @@ namespace BBGuiExtensions
             }
 
             /* CURRENCY */
-            GUI.Box(p_gs.bbRects[90],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
+            GUI.Box(p_gs.bbRects[ARect.TICKET_DISPLAY],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
 
 
-            if(GUI.Button(p_gs.bbRects[49], "", "BackBtn")){
+            if(GUI.Button(p_gs.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
                 if(!ArcadeGamePropsScript.isInGameAds)
                     p_gs.CurrentState = A.State.Entry;
                 p_gs.DispatchEvent((System.Object)T.GuiEventMainMenuData.BackFromGoodies);
@@ -240,16 +240,16 @@ namespace BBGuiExtensions
                                                   ItemListScript.BUY_TICKET_4, ItemListScript.BUY_TICKET_5, ItemListScript.BUY_TICKET_6 };
 
         public static void ShowBuyTixScreen(this G p_gs){
-            GUI.Box(p_gs.bbRects[0],string.Empty,"GoodiesBg");
+            GUI.Box(p_gs.bbRects[ARect.FULL_SCREEN],string.Empty,"GoodiesBg");
 
-            GUI.BeginGroup(p_gs.bbRects[84]);//ticket packs
+            GUI.BeginGroup(p_gs.bbRects[ARect.TIX_SPACE]);//ticket packs
             for(int i = 0; i < s_ticketPacks.Length; i++){
-                Rect rect = p_gs.bbRects[85];
+                Rect rect = p_gs.bbRects[ARect.TIX_ITEM];
                 rect.y = i * Metrics.ToDpY(55);
 
                 GUI.BeginGroup(rect,string.Empty,"box");
-                GUI.Box(p_gs.bbRects[85], ""+BSAndroidEventListenerScript.GetPackTickets(s_ticketPacks[i]), "CurrencyMisc");
-                if(GUI.Button(p_gs.bbRects[86], p_gs.bbStrings[EvtarelExtValues.id.btn_buy], "btnMain")){
+                GUI.Box(p_gs.bbRects[ARect.TIX_ITEM], ""+BSAndroidEventListenerScript.GetPackTickets(s_ticketPacks[i]), "CurrencyMisc");
+                if(GUI.Button(p_gs.bbRects[ARect.TIX_BTN], p_gs.bbStrings[EvtarelExtValues.id.btn_buy], "btnMain")){
                     PurchaseItemAtIndex(i);
                 }
                 GUI.EndGroup();
@@ -257,9 +257,9 @@ namespace BBGuiExtensions
             GUI.EndGroup();
 
             /* CURRENCY */
-            GUI.Box(p_gs.bbRects[90],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
+            GUI.Box(p_gs.bbRects[ARect.TICKET_DISPLAY],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
 
-            if(GUI.Button(p_gs.bbRects[49], "", "BackBtn")){
+            if(GUI.Button(p_gs.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
                 p_gs.CurrentState = A.State.ItemShop;
             }
         }
@@ -269,10 +269,10 @@ namespace BBGuiExtensions
         }
         public static void ShowConfirmBuyScreen(this G p_gs)
         {
-            GUI.Box(p_gs.bbRects[0],string.Empty, "GoodiesBg");
+            GUI.Box(p_gs.bbRects[ARect.FULL_SCREEN],string.Empty, "GoodiesBg");
 
-            GUI.BeginGroup(p_gs.bbRects[91],"\n\nDo you want to purchase this?", "ObjScreenBg");
-            if(GUI.Button(p_gs.bbRects[92], p_gs.bbStrings[EvtarelExtValues.id.btn_buy], "BtnMain")){
+            GUI.BeginGroup(p_gs.bbRects[ARect.POPUP_ALERT_AREA],"\n\nDo you want to purchase this?", "ObjScreenBg");
+            if(GUI.Button(p_gs.bbRects[ARect.POPUP_ALERT_BTN01], p_gs.bbStrings[EvtarelExtValues.id.btn_buy], "BtnMain")){
                 switch(p_gs.CurrentState)
                 {
                     case A.State.BuyPowup:
@@ -283,7 +283,7 @@ namespace BBGuiExtensions
                     break;
                 }
                 p_gs.CurrentState = A.State.ItemShop;
-            }else if(GUI.Button(p_gs.bbRects[93], p_gs.bbStrings[EvtarelExtValues.id.mnu_btn_cancel],"BtnMain")){
+            }else if(GUI.Button(p_gs.bbRects[ARect.POPUP_ALERT_BTN02], p_gs.bbStrings[EvtarelExtValues.id.mnu_btn_cancel],"BtnMain")){
                 p_gs.CurrentState = A.State.ItemShop;
             }
 
@@ -294,18 +294,18 @@ namespace BBGuiExtensions
         {
             switch(p_gs.CurrentState){
                 case A.State.SuccessBuyFullGame:
-                    GUI.Box(p_gs.bbRects[0],string.Empty, "MainMenuBg");
-                    GUI.BeginGroup(p_gs.bbRects[91],"\n\nThanks for buying the Full Game!", "ObjScreenBg");
-                    if(GUI.Button(p_gs.bbRects[94], p_gs.bbStrings[EvtarelExtValues.id.btn_ok], "btnMain")){
+                    GUI.Box(p_gs.bbRects[ARect.FULL_SCREEN],string.Empty, "MainMenuBg");
+                    GUI.BeginGroup(p_gs.bbRects[ARect.POPUP_ALERT_AREA],"\n\nThanks for buying the Full Game!", "ObjScreenBg");
+                    if(GUI.Button(p_gs.bbRects[ARect.POPUP_ALERT_BTN03], p_gs.bbStrings[EvtarelExtValues.id.btn_ok], "btnMain")){
                         MainCoreScript.itemSuccesfullyBought = string.Empty;
                         p_gs.CurrentState = A.State.Entry;
                     }
                     GUI.EndGroup();
                     break;
                 case A.State.SuccessBuyTicket:
-                    GUI.Box(p_gs.bbRects[0],string.Empty, "GoodiesBg");
-                    GUI.BeginGroup(p_gs.bbRects[91],"\n\nTransaction Successful!", "ObjScreenBg");
-                    if(GUI.Button(p_gs.bbRects[94], p_gs.bbStrings[EvtarelExtValues.id.btn_ok], "btnMain")){
+                    GUI.Box(p_gs.bbRects[ARect.FULL_SCREEN],string.Empty, "GoodiesBg");
+                    GUI.BeginGroup(p_gs.bbRects[ARect.POPUP_ALERT_AREA],"\n\nTransaction Successful!", "ObjScreenBg");
+                    if(GUI.Button(p_gs.bbRects[ARect.POPUP_ALERT_BTN03], p_gs.bbStrings[EvtarelExtValues.id.btn_ok], "btnMain")){
                         MainCoreScript.itemSuccesfullyBought = string.Empty;
                         p_gs.CurrentState = A.State.ItemShop;
                     }

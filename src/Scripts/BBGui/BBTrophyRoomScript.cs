@@ -25,12 +25,12 @@ namespace BBGuiExtensions
 
         public static void ShowTrophyRoom(this G p_script)
         {
-            GUI.Box(p_script.bbRects[0], string.Empty, "TrophyRoomBg");
+            GUI.Box(p_script.bbRects[ARect.FULL_SCREEN], string.Empty, "TrophyRoomBg");
             int count = 0;
 
             //prepare scroll panel
-                m_scrollView = GUI.BeginScrollView(p_script.bbRects[30], m_scrollView, p_script.bbRects[38], false, true);
-                GUI.Box (p_script.bbRects[38], string.Empty);
+                m_scrollView = GUI.BeginScrollView(p_script.bbRects[ARect.LOCKER_SCROLL], m_scrollView, p_script.bbRects[ARect.TROPHY_SCROLL_SPACE], false, true);
+                GUI.Box (p_script.bbRects[ARect.TROPHY_SCROLL_SPACE], string.Empty);
                 //prepare brand shelf
                 foreach(Rect rect in p_script.tShelfRects){
                     GUI.Box(rect,string.Empty,"EquipShelfMisc");
@@ -43,37 +43,37 @@ namespace BBGuiExtensions
                                 if(AM.AchievementIsUnlocked(ach.key))
                                 {
                                     GUI.BeginGroup(rect);
-                                        if(GUI.Button(p_script.bbRects[40], m_trophy1, ""))
+                                        if(GUI.Button(p_script.bbRects[ARect.TROPHY_ITEM_IMG], m_trophy1, ""))
                                         {
                                             showDescript = true;
                                             itemTitle = ach.title;
                                             itemDescript = ach.description;
                                         }
-                                        GUI.Box(p_script.bbRects[41], ach.title,"boxAchv");
+                                        GUI.Box(p_script.bbRects[ARect.TROPHY_ITEM_NAME], ach.title,"boxAchv");
                                     GUI.EndGroup();
                                 }else{
                                     GUI.BeginGroup(rect);
-                                        if(GUI.Button(p_script.bbRects[40], m_trophy2, ""))
+                                        if(GUI.Button(p_script.bbRects[ARect.TROPHY_ITEM_IMG], m_trophy2, ""))
                                         {
                                             showDescript = true;
                                             itemTitle = ach.title;
                                             itemDescript = ach.description;
                                         }
-                                        GUI.Box(p_script.bbRects[41], ach.title,"boxAchv");
+                                        GUI.Box(p_script.bbRects[ARect.TROPHY_ITEM_NAME], ach.title,"boxAchv");
                                     GUI.EndGroup();
                                 }
                                 count++;
                             }
                         }
                     GUI.EndScrollView ();
-                    if(GUI.Button(p_script.bbRects[49], "", "BackBtn")){
+                    if(GUI.Button(p_script.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
                         p_script.CurrentState = A.State.MyStuff;
                     }
                     if(Input.GetButtonDown("Fire1")){
                         if(showDescript)showDescript=false;
                     }
                     if(showDescript){
-                        GUI.Box(p_script.bbRects[43],itemTitle + " \n" + itemDescript,"boxAchv");
+                        GUI.Box(p_script.bbRects[ARect.ITEM_DETAIL],itemTitle + " \n" + itemDescript,"boxAchv");
                     }
                     }
         }

@@ -8,7 +8,7 @@ namespace BBGuiExtensions
 		
 		public static void ShowEquipmentLocker(this GuiScript p_gs)
 		{
-			GUI.Box(p_gs.bbRects[0], string.Empty, "LockerRoomEquipBg");
+			GUI.Box(p_gs.bbRects[ARect.FULL_SCREEN], string.Empty, "LockerRoomEquipBg");
 			
 			int itemCountBallTotal 	= ItemListScript.ballIDArray.Length;
 			int itemCountCourtTotal = ItemListScript.courtIDArray.Length;
@@ -16,7 +16,7 @@ namespace BBGuiExtensions
 			int itemCount = 0;
 			int itemCountTheme = 0;
 			
-			p_gs.EquipToolbar = GUI.Toolbar(p_gs.bbRects[89], p_gs.EquipToolbar, s_equipToolContents, "btnGrey");
+			p_gs.EquipToolbar = GUI.Toolbar(p_gs.bbRects[ARect.TOOLBAR_AREA], p_gs.EquipToolbar, s_equipToolContents, "btnGrey");
 			
 			switch(p_gs.EquipToolbar)
 			{
@@ -24,7 +24,7 @@ namespace BBGuiExtensions
 						/*
 						 * SHOW USER BALLS
 						 */
-						GUI.BeginGroup(p_gs.bbRects[30]);
+						GUI.BeginGroup(p_gs.bbRects[ARect.LOCKER_SCROLL]);
 
 							foreach(Rect shelf in p_gs.eShelfRects)
 							{
@@ -45,21 +45,21 @@ namespace BBGuiExtensions
 										
 										if(itObj.isEquipped)
 										{
-											GUI.Button(p_gs.bbRects[33], string.Empty, p_gs.equipTextures[itObj.ID]);
-											GUI.Box(p_gs.bbRects[34], string.Empty, "EquipCheckMisc");	
+											GUI.Button(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG], string.Empty, p_gs.equipTextures[itObj.ID]);
+											GUI.Box(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_CHECK], string.Empty, "EquipCheckMisc");	
 										}
 										else
 										{
 											if(itObj.isUnlocked)
 											{
-												if(GUI.Button(p_gs.bbRects[33], string.Empty, p_gs.equipTextures[itObj.ID]))
+												if(GUI.Button(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG], string.Empty, p_gs.equipTextures[itObj.ID]))
 												{
 													ItemManagerScript.EquipItem(itObj.ID, itObj.itemType);
 												}
 											}
 											else
 											{
-												GUI.Box(p_gs.bbRects[33], string.Empty, "BallSilhouetteMisc");	
+												GUI.Box(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG], string.Empty, "BallSilhouetteMisc");	
 											}
 										}
 										itemCount++;
@@ -73,11 +73,11 @@ namespace BBGuiExtensions
 						
 						
 						//Navigation
-						if(p_gs.NavEqpBall > 0 && GUI.Button(p_gs.bbRects[71], string.Empty, "Arrow2Btn"))
+						if(p_gs.NavEqpBall > 0 && GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_L], string.Empty, "Arrow2Btn"))
 						{
 							p_gs.NavEqpBall--;
 						}
-						if(p_gs.NavEqpBall < 2 && GUI.Button(p_gs.bbRects[72], string.Empty, "ArrowBtn"))
+						if(p_gs.NavEqpBall < 2 && GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_R], string.Empty, "ArrowBtn"))
 						{	
 							p_gs.NavEqpBall++;
 						}
@@ -88,7 +88,7 @@ namespace BBGuiExtensions
 						/*
 						 * show user Courts
 						 */
-						GUI.BeginGroup(p_gs.bbRects[30]);
+						GUI.BeginGroup(p_gs.bbRects[ARect.LOCKER_SCROLL]);
 
 							foreach(Rect shelf in p_gs.eShelfRects)
 							{
@@ -106,21 +106,21 @@ namespace BBGuiExtensions
 										
 										if(itObj.isEquipped)
 										{
-											GUI.Button(p_gs.bbRects[33], string.Empty, p_gs.equipTextures[itObj.ID]);
-											GUI.Box(p_gs.bbRects[34], string.Empty, "EquipCheckMisc");	
+											GUI.Button(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG], string.Empty, p_gs.equipTextures[itObj.ID]);
+											GUI.Box(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_CHECK], string.Empty, "EquipCheckMisc");	
 										}
 										else
 										{
 											if(itObj.isUnlocked)
 											{
-												if(GUI.Button(p_gs.bbRects[33], string.Empty, p_gs.equipTextures[itObj.ID]))
+												if(GUI.Button(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG], string.Empty, p_gs.equipTextures[itObj.ID]))
 												{
 													ItemManagerScript.EquipItem(itObj.ID, itObj.itemType);
 												}
 											}
 											else
 											{
-												GUI.Box(p_gs.bbRects[33], string.Empty, "ThemeSilhouetteMisc");	
+												GUI.Box(p_gs.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG], string.Empty, "ThemeSilhouetteMisc");	
 											}	
 										}
 										itemCountTheme++;
@@ -134,11 +134,11 @@ namespace BBGuiExtensions
 						
 						
 						//Court Navigation
-						if(p_gs.NavEqpCourt > 0 && GUI.Button(p_gs.bbRects[71], string.Empty, "Arrow2Btn"))
+						if(p_gs.NavEqpCourt > 0 && GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_L], string.Empty, "Arrow2Btn"))
 						{
 							p_gs.NavEqpCourt--;
 						}
-						if(p_gs.NavEqpCourt < 1 && GUI.Button(p_gs.bbRects[72], string.Empty, "ArrowBtn"))
+						if(p_gs.NavEqpCourt < 1 && GUI.Button(p_gs.bbRects[ARect.SCREEN_NAV_R], string.Empty, "ArrowBtn"))
 						{	
 							p_gs.NavEqpCourt++;
 						}
@@ -146,7 +146,7 @@ namespace BBGuiExtensions
 			} //end switch(p_gs.equipToolbar)
 			
 			
-			if(GUI.Button(p_gs.bbRects[49], string.Empty, "BackBtn"))
+			if(GUI.Button(p_gs.bbRects[ARect.EAR_BTN_SML_01], string.Empty, "BackBtn"))
 			{
 				//back to the locker room
 				p_gs.CurrentState = A.State.LockerRoom;

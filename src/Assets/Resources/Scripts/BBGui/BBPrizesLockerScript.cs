@@ -8,11 +8,11 @@ namespace BBGuiExtensions
     {
         public static void ShowPrizesLocker(this G p_script)
         {
-            GUI.Box(p_script.bbRects[0],string.Empty,"LockerRoomPrizesBg");
+            GUI.Box(p_script.bbRects[ARect.FULL_SCREEN],string.Empty,"LockerRoomPrizesBg");
 
             int totalPrize = ItemListScript.prizeIDArray.Length;
             int k = 0;
-            GUI.BeginGroup(p_script.bbRects[30]);//equipment
+            GUI.BeginGroup(p_script.bbRects[ARect.LOCKER_SCROLL]);//equipment
             foreach(Rect rect in p_script.eShelfRects){
                 GUI.Box(rect,string.Empty,"EquipShelfMisc");
             }
@@ -21,12 +21,12 @@ namespace BBGuiExtensions
                         if(totalPrize > k + 12 * p_script.NavPrize)
                         {
                             ItemObjectScript prize = ItemListScript.virtualItemsCollection[ItemListScript.prizeIDArray[k+(12*p_script.NavPrize)]];
-                            GUI.Box(p_script.bbRects[33]
+                            GUI.Box(p_script.bbRects[ARect.LOCKER_EQUIP_ITEM_IMG]
                                 ,string.Empty
                                 ,prize.isUnlocked ? p_script.prizeTextures[prize.ID]:p_script.prizeTextures[prize.ID]+"Sil"
                                 );
 
-                            GUI.Box(p_script.bbRects[35]
+                            GUI.Box(p_script.bbRects[ARect.LOCKER_EQUIP_ITEM_QTY]
                                 ,prize.quantity>0 ? "x" +prize.quantity : string.Empty
                                 ,string.Empty);
 
@@ -36,14 +36,14 @@ namespace BBGuiExtensions
                 }
             GUI.EndGroup();
             if(p_script.NavPrize > 0)
-                if(GUI.Button(p_script.bbRects[71],"", "Arrow2Btn")){
+                if(GUI.Button(p_script.bbRects[ARect.SCREEN_NAV_L],"", "Arrow2Btn")){
                     p_script.NavPrize--;
                 }
             if(p_script.NavPrize < 3)
-                if(GUI.Button(p_script.bbRects[72],"", "ArrowBtn")){
+                if(GUI.Button(p_script.bbRects[ARect.SCREEN_NAV_R],"", "ArrowBtn")){
                     p_script.NavPrize++;
                 }
-            if(GUI.Button(p_script.bbRects[49], "", "BackBtn")){
+            if(GUI.Button(p_script.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
                 p_script.CurrentState = A.State.LockerRoom;
             }
         }

@@ -113,19 +113,19 @@ public static class GuiScriptExtensionsScript
         m_customGuiStyle.normal.background = null;
 
         // background
-        GUI.Box(p_guiScript.bbRects[0], string.Empty, "MainMenuBg");
-        GUI.Box(p_guiScript.bbRects[29], string.Empty, "BuyFullBg");
-        GUI.Box(p_guiScript.bbRects[17], "COMPLETE PACKAGE!", string.Empty);
-        GUI.Box(p_guiScript.bbRects[91], "1. NO FEATURED ADS " + "\n\n" + "2. CHALLENGE MODE IS ACCESSIBLE", m_customGuiStyle);
+        GUI.Box(p_guiScript.bbRects[ARect.FULL_SCREEN], string.Empty, "MainMenuBg");
+        GUI.Box(p_guiScript.bbRects[ARect.LOCKER_SPACE], string.Empty, "BuyFullBg");
+        GUI.Box(p_guiScript.bbRects[ARect.MENU_BTNS_12], "COMPLETE PACKAGE!", string.Empty);
+        GUI.Box(p_guiScript.bbRects[ARect.POPUP_ALERT_AREA], "1. NO FEATURED ADS " + "\n\n" + "2. CHALLENGE MODE IS ACCESSIBLE", m_customGuiStyle);
 
-        if (GUI.Button(p_guiScript.bbRects[7], string.Empty, "GetFullVersionBtn"))
+        if (GUI.Button(p_guiScript.bbRects[ARect.MENU_BTNS_02], string.Empty, "GetFullVersionBtn"))
         {
             // load full version
 
             MainCoreScript.currentLevel = 44;
             Application.LoadLevel("BuyModeScene");
         }
-        else if (GUI.Button(p_guiScript.bbRects[37], string.Empty, "CloseBtn"))
+        else if (GUI.Button(p_guiScript.bbRects[ARect.CORNER_CLOSE], string.Empty, "CloseBtn"))
         {
             p_guiScript.CurrentState = A.State.Entry;
         }
