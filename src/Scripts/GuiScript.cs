@@ -49,8 +49,13 @@ public class GuiScript : MonoBehaviour
         20,120,280,240,  15,180,120,40,  145,180,120,40,  80,180,120,40,  10,10,260,160 // POPUP_ALERT_AREA, _BTN01..03, _MSG
     };
 
-    // the item ids of ItemListScript: power-ups, prizes, courts, tickets and balls
-    private static readonly int[] s_itemIds = { 2001, 2004, 6001, 6045, 7001, 7013, 8000, 8025 };
+    // the first and last item ids of each group of ItemListScript: power-ups, prizes, courts, tickets and balls
+    private static readonly int[] s_itemIds = {
+        ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL, ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL,
+        ItemListScript.ITEM_ID_WHISTLE_PRIZE, ItemListScript.ITEM_ID_PIZZA_SLICE_PRIZE,
+        ItemListScript.ITEM_ID_DEFAULT_COURT, ItemListScript.ITEM_ID_DISCO_COURT,
+        ItemListScript.ITEM_ID_TICKETS, ItemListScript.ITEM_ID_DISCO_BALL
+    };
 
     // StackManagerScript's challenge keys, in the order of the chl_stkNN_chlNN strings after each chl_stkNN
     private static readonly string[][] s_challenges = {

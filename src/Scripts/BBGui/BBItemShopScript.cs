@@ -124,10 +124,10 @@ namespace BBGuiExtensions
 
                     GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "BigRingPowup");
                     GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_bigring]);
-                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2003].price);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_BIGGER_RING].price);
 
                     GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
-                    int level =  ItemManagerScript.GetPowerUpLevel(2003);
+                    int level =  ItemManagerScript.GetPowerUpLevel(ItemListScript.ITEM_ID_POWER_UP_ID_BIGGER_RING);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -135,7 +135,7 @@ namespace BBGuiExtensions
 
                     if(level < 3){
                         if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
-                            p_gs.BuyingItem = 2003;
+                            p_gs.BuyingItem = ItemListScript.ITEM_ID_POWER_UP_ID_BIGGER_RING;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
@@ -149,10 +149,10 @@ namespace BBGuiExtensions
 
                     GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "SlowtimePowup");
                     GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_slowtime]);
-                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2002].price);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_SLOW_TIME].price);
 
                     GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
-                    level =  ItemManagerScript.GetPowerUpLevel(2002);
+                    level =  ItemManagerScript.GetPowerUpLevel(ItemListScript.ITEM_ID_POWER_UP_ID_SLOW_TIME);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -160,7 +160,7 @@ namespace BBGuiExtensions
 
                     if(level < 3){
                         if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
-                            p_gs.BuyingItem = 2002;
+                            p_gs.BuyingItem = ItemListScript.ITEM_ID_POWER_UP_ID_SLOW_TIME;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
@@ -174,10 +174,10 @@ namespace BBGuiExtensions
 
                     GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "SmallballPowup");
                     GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_smallball]);
-                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2001].price);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL].price);
 
                     GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
-                    level =  ItemManagerScript.GetPowerUpLevel(2001);
+                    level =  ItemManagerScript.GetPowerUpLevel(ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -185,7 +185,7 @@ namespace BBGuiExtensions
 
                     if(level < 3){
                         if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
-                            p_gs.BuyingItem = 2001;
+                            p_gs.BuyingItem = ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
@@ -199,10 +199,10 @@ namespace BBGuiExtensions
 
                     GUI.Box(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_IMG], string.Empty, "TeleportPowup");
                     GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_NAME], p_gs.bbStrings[EvtarelExtValues.id.powup_title_teleball]);
-                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[2004].price);
+                    GUI.Label(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_PRICE], ""+ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL].price);
 
                     GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_LVL]); //upgrade stage
-                    level =  ItemManagerScript.GetPowerUpLevel(2004);
+                    level =  ItemManagerScript.GetPowerUpLevel(ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL);
                     GUI.Box (p_gs.gPowUpgItmRects[0], string.Empty, level>0?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[1], string.Empty, level>1?"ChallengeDoneBtn":"ChallengeIncBtn");
                     GUI.Box (p_gs.gPowUpgItmRects[2], string.Empty, level>2?"ChallengeDoneBtn":"ChallengeIncBtn");
@@ -210,7 +210,7 @@ namespace BBGuiExtensions
 
                     if(level < 3){
                         if(GUI.Button(p_gs.bbRects[ARect.GOODS_POWUP_ITEM_UPGD],p_gs.bbStrings[EvtarelExtValues.id.btn_upgrade], "btnMain")){
-                            p_gs.BuyingItem = 2004;
+                            p_gs.BuyingItem = ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL;
                             p_gs.CurrentState = A.State.BuyPowup;
                         }
                     }else{
@@ -225,7 +225,7 @@ namespace BBGuiExtensions
             }
 
             /* CURRENCY */
-            GUI.Box(p_gs.bbRects[ARect.TICKET_DISPLAY],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
+            GUI.Box(p_gs.bbRects[ARect.TICKET_DISPLAY],""+ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity, "CurrencyMisc");
 
 
             if(GUI.Button(p_gs.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
@@ -257,7 +257,7 @@ namespace BBGuiExtensions
             GUI.EndGroup();
 
             /* CURRENCY */
-            GUI.Box(p_gs.bbRects[ARect.TICKET_DISPLAY],""+ItemListScript.virtualItemsCollection[8000].quantity, "CurrencyMisc");
+            GUI.Box(p_gs.bbRects[ARect.TICKET_DISPLAY],""+ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity, "CurrencyMisc");
 
             if(GUI.Button(p_gs.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
                 p_gs.CurrentState = A.State.ItemShop;

@@ -21,11 +21,11 @@ public class UnlockedRewardScript : MonoBehaviour {
 				break;
 			case GameEventScript.EVENT_UNLOCK_REWARD:
 				m_itemType 		= ItemManagerScript.RandomlyUnlockChallengeItem();
-				if (m_itemType.Equals(4001)) {
+				if (m_itemType.Equals(ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER)) {
 					m_event.ID = GameEventScript.EVENT_REWARD_NEWBALL;
 					m_event.data = m_itemType;
 					m_eventManager.DispatchEvent(m_event);
-				} else if (m_itemType.Equals(4002)) {
+				} else if (m_itemType.Equals(ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER)) {
 					m_event.ID = GameEventScript.EVENT_REWARD_NEWTHEME;
 					m_event.data = m_itemType;
 					m_eventManager.DispatchEvent(m_event);
@@ -34,13 +34,13 @@ public class UnlockedRewardScript : MonoBehaviour {
 			case GameEventScript.EVENT_UNLOCK_NEW_ITEM:
 				switch (m_currentStage) {
 					case 1:
-						m_itemType 	= ItemManagerScript.RandomlyUnlockPrizeItem(4003);
+						m_itemType 	= ItemManagerScript.RandomlyUnlockPrizeItem(ItemListScript.ITEM_TYPE_PRIZE_TIER1);
 						break;
 					case 2:
-						m_itemType 	= ItemManagerScript.RandomlyUnlockPrizeItem(4004);
+						m_itemType 	= ItemManagerScript.RandomlyUnlockPrizeItem(ItemListScript.ITEM_TYPE_PRIZE_TIER2);
 						break;
 					case 3:
-						m_itemType 	= ItemManagerScript.RandomlyUnlockPrizeItem(4005);
+						m_itemType 	= ItemManagerScript.RandomlyUnlockPrizeItem(ItemListScript.ITEM_TYPE_PRIZE_TIER3);
 						break;
 				}
 				m_event.ID 		= GameEventScript.EVENT_SET_UNLOCKED_ITEM;

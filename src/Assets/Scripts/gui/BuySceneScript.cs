@@ -39,25 +39,25 @@ public class BuySceneScript : MonoBehaviour {
 		
 		switch(MainCoreScript.currentLevel) {
 		case 44:
-			IABAndroid.purchaseProduct ("10000");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_FULL_GAME);
 			break;
 		case 555:
-			IABAndroid.purchaseProduct ("5000");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_1);
 			break;
 		case 556:
-			IABAndroid.purchaseProduct ("5001");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_2);
 			break;
 		case 557:
-			IABAndroid.purchaseProduct ("5002");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_3);
 			break;
 		case 558:
-			IABAndroid.purchaseProduct ("5003");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_4);
 			break;
 		case 559:
-			IABAndroid.purchaseProduct ("5004");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_5);
 			break;
 		case 560:
-			IABAndroid.purchaseProduct ("5005");
+			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_6);
 			break;
 		}
 	}

@@ -46,7 +46,7 @@ public class TeleportBallScript : MonoBehaviour
 
         m_eventManager.AddEventListener(StateListener);
 
-        powerUpLimit = 2 + ItemManagerScript.GetPowerUpLevel(2004);
+        powerUpLimit = 2 + ItemManagerScript.GetPowerUpLevel(ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL);
 
         CreateSpawnPoint();
         m_counter = 0;

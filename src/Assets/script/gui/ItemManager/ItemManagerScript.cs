@@ -79,104 +79,104 @@ public class ItemManagerScript : MonoBehaviour
 
     void InitItems()
     {
-        PopulateVirtualObject(8000, string.Empty, false, 4007, 0, 3002);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_TICKETS, string.Empty, false, ItemListScript.ITEM_TYPE_CURRENCY1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
         //4001 Ball Themes
-        PopulateVirtualObject(8001, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_normal_orange_ball], true, 4001, 0, 3002);
-        PopulateVirtualObject(8002, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_leather_brown_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8003, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_leopard_print_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8005, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_cannon_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8006, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_neon_green_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8007, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_smiley_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8008, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_eye_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8010, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_polkadot_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8012, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_skull_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8013, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_8_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8014, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_beach_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8015, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_bonus_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8020, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_black2_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8021, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_violet2_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8022, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_blue2_ball], true, 4001, 1500, 3001);
-        PopulateVirtualObject(8023, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_pink2_ball], true, 4001, 1000, 3001);
-        PopulateVirtualObject(8024, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_yellow2_ball), true, 4001, 0, 3002);
-        PopulateVirtualObject(8016, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_black2_ball), true, 4001, 0, 3002);
-        PopulateVirtualObject(8017, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_blue2_ball), true, 4001, 0, 3002);
-        PopulateVirtualObject(8018, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_pink2_ball), true, 4001, 0, 3002);
-        PopulateVirtualObject(8019, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_violet2_ball), true, 4001, 0, 3002);
-        PopulateVirtualObject(8011, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_sunflower_ball), true, 4001, 0, 3002);
-        PopulateVirtualObject(8004, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_green_army_ball), true, 4001, 0, 3002);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_NORMAL_ORANGE_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_normal_orange_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_LEATHER_BROWN_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_leather_brown_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_LEOPARD_PRINT_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_leopard_print_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CANNON_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_cannon_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_NEON_GREEN_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_neon_green_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SMILEY_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_smiley_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_EYE_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_eye_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_POLKADOT_1_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_polkadot_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SKULL_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_skull_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_8_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_8_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BEACH_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_beach_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BONUS_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_bonus_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BLACK_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_black2_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_VIOLET_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_violet2_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BLUE_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_blue2_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1500, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_PINK_BALL, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_pink2_ball], true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 1000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_YELLOW_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_yellow2_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BLACK2_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_black2_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BLUE2_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_blue2_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_PINK2_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_pink2_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_VIOLET2_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_violet2_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SUNFLOWER_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_sunflower_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_GREEN_ARMY_BALL, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_green_army_ball), true, ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
         //4002 Court Themes
-        PopulateVirtualObject(7001, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_default_court], true, 4002, 0, 3002);
-        PopulateVirtualObject(7002, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_zombie_court], true, 4002, 2000, 3001);
-        PopulateVirtualObject(7003, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_nba_inspired_court], true, 4002, 2000, 3001);
-        PopulateVirtualObject(7004, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_scifi_court], true, 4002, 2000, 3001);
-        PopulateVirtualObject(7005, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_graffitti_court], true, 4002, 2000, 3001);
-        PopulateVirtualObject(7006, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_prison_court], true, 4002, 3000, 3001);
-        PopulateVirtualObject(7008, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_beach_court], true, 4002, 2000, 3001);
-        PopulateVirtualObject(7009, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_sexy1959s_girl_court], true, 4002, 3000, 3001);
-        PopulateVirtualObject(7011, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_retro_neon_court], true, 4002, 3000, 3001);
-        PopulateVirtualObject(7007, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_floral_court), true, 4002, 0, 3002);
-        PopulateVirtualObject(7010, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_military_court), true, 4002, 0, 3002);
-        PopulateVirtualObject(6001, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_whistle_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6002, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_pencil_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6003, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_lollipop_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6004, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_eraser_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6005, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_ballpen_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6006, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_arcade_ticket_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6007, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_candy1_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6008, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_candy2_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6009, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_candy3_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6010, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_army_guy_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6011, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_bell_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6012, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_plastic_ring_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6013, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_car_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6014, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_baseball_cap_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6015, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_comb_prize), false, 4003, 0, 3002);
-        PopulateVirtualObject(6016, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_chocolate_bar_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6017, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_flower_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6018, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_nail_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6019, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_girl_doll_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6020, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_action_figure_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6021, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_baseball_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6022, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_buddha_statue_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6023, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_flower_vase_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6024, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_rubics_cube_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6025, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_book_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6026, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_hammer_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6027, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_softdrink_bottle_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6028, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_domino_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6029, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_deck_of_cards_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6030, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_casette_tape_prize), false, 4004, 0, 3002);
-        PopulateVirtualObject(6031, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_snow_globe_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6032, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_cd_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6033, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_game_controller_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6034, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_girly_magazine_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6035, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_socks_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6036, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_can_of_sardines_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6037, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_plane_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6038, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_train_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6039, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_hamburger_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6040, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_robot_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6041, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_teddy_bear_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6042, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_necklace_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6043, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_suit_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6044, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_wristwatch_prize), false, 4005, 0, 3002);
-        PopulateVirtualObject(6045, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_pizza_slice_prize), false, 4005, 0, 3002);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_DEFAULT_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_default_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_ZOMBIE_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_zombie_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_NBA_INSPIRED_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_nba_inspired_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SCIFI_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_scifi_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_GRAFFITTI_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_graffitti_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_PRISON_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_prison_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 3000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BEACH_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_beach_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SEXY1959s_GIRL_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_sexy1959s_girl_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 3000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_RETRO_NEON_COURT, GuiScript.GetInstance().bbStrings[EvtarelExtValues.id.item_retro_neon_court], true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 3000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_FLORAL_COURT, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_floral_court), true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_MILITARY_COURT, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_military_court), true, ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_WHISTLE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_whistle_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_PENCIL_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_pencil_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_LOLLIPOP_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_lollipop_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_ERASER_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_eraser_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BALLPEN_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_ballpen_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_ARCADE_TICKET_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_arcade_ticket_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CANDY_1_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_candy1_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CANDY_2_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_candy2_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CANDY_3_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_candy3_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_ARMY_GUY_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_army_guy_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BELL_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_bell_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_PLASTIC_RING_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_plastic_ring_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_TOY_CAR_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_car_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BASEBALL_CAP_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_baseball_cap_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_COMB_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_comb_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER1, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CHOCOLATE_BAR_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_chocolate_bar_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_FLOWER_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_flower_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_NAIL_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_nail_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_GIRL_DOLL_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_girl_doll_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_ACTION_FIGURE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_action_figure_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BASEBALL_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_baseball_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BUDDHA_STATUE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_buddha_statue_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_FLOWER_VASE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_flower_vase_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_RUBIKS_CUBE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_rubics_cube_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_BOOK_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_book_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_HAMMER_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_hammer_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SOFTDRINK_BOTTLE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_softdrink_bottle_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_DOMINO_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_domino_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_DECK_OF_CARDS_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_deck_of_cards_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CASETTE_TAPE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_casette_tape_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER2, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SNOW_GLOBE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_snow_globe_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CD_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_cd_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_GAME_CONTROLLER_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_game_controller_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_GIRLY_MAGAZINE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_girly_magazine_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SOCKS_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_socks_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_CAN_OF_SARDINES_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_can_of_sardines_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_TOY_PLANE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_plane_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_TOY_TRAIN_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_train_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_HAMBURGER_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_hamburger_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_TOY_ROBOT_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_toy_robot_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_TEDDY_BEAR_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_teddy_bear_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_NECKLACE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_necklace_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_SUIT_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_suit_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_WRISTWATCH_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_wristwatch_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_PIZZA_SLICE_PRIZE, (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.item_pizza_slice_prize), false, ItemListScript.ITEM_TYPE_PRIZE_TIER3, 0, ItemListScript.BUY_TYPE_NOT_FOR_SALE);
 
-        PopulateVirtualObject(2003, string.Empty, false, 4006, 2000, 3001);
-        PopulateVirtualObject(2002, string.Empty, false, 4006, 2000, 3001);
-        PopulateVirtualObject(2001, string.Empty, false, 4006, 2000, 3001);
-        PopulateVirtualObject(2004, string.Empty, false, 4006, 2000, 3001);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_POWER_UP_ID_BIGGER_RING, string.Empty, false, ItemListScript.ITEM_TYPE_POWERUP, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_POWER_UP_ID_SLOW_TIME, string.Empty, false, ItemListScript.ITEM_TYPE_POWERUP, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL, string.Empty, false, ItemListScript.ITEM_TYPE_POWERUP, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
+        PopulateVirtualObject(ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL, string.Empty, false, ItemListScript.ITEM_TYPE_POWERUP, 2000, ItemListScript.BUY_TYPE_BASKETBALLPOINTS);
 
         UtilsCreateEquipArray();
         UtilsCreateBuyables();
         UtilsCreatePrizeID();
         if (PlayerPrefs.GetInt(BALL_EQUIPPED) == 0)
         {
-            PlayerPrefs.SetInt(BALL_EQUIPPED, 8001);
+            PlayerPrefs.SetInt(BALL_EQUIPPED, ItemListScript.ITEM_ID_NORMAL_ORANGE_BALL);
         }
         if (PlayerPrefs.GetInt(COURT_EQUIPPED) == 0)
         {
-            PlayerPrefs.SetInt(COURT_EQUIPPED, 7001);
+            PlayerPrefs.SetInt(COURT_EQUIPPED, ItemListScript.ITEM_ID_DEFAULT_COURT);
         }
     }
 
@@ -188,7 +188,7 @@ public class ItemManagerScript : MonoBehaviour
                                int p_buyType)
     {
         bool t_unlocked;
-        if (p_ID == 8001 || p_ID == 7001 || p_ID == 8000)
+        if (p_ID == ItemListScript.ITEM_ID_NORMAL_ORANGE_BALL || p_ID == ItemListScript.ITEM_ID_DEFAULT_COURT || p_ID == ItemListScript.ITEM_ID_TICKETS)
         {
             t_unlocked = true;
         }
@@ -203,18 +203,18 @@ public class ItemManagerScript : MonoBehaviour
 
         int t_quantity = PlayerPrefs.GetInt(p_ID.ToString());
 
-        if (p_itemType == 4006 && PlayerPrefs.GetInt(p_ID.ToString()) == 0)
+        if (p_itemType == ItemListScript.ITEM_TYPE_POWERUP && PlayerPrefs.GetInt(p_ID.ToString()) == 0)
         {
             t_quantity = 1;
             PlayerPrefs.SetInt(p_ID.ToString(), t_quantity);
             PlayerPrefs.Save();
         }
 
-        bool t_equipped = (PlayerPrefs.GetInt(BALL_EQUIPPED) == 0 && p_ID == 8001) ||
-                          (PlayerPrefs.GetInt(COURT_EQUIPPED) == 0 && p_ID == 7001) ||
+        bool t_equipped = (PlayerPrefs.GetInt(BALL_EQUIPPED) == 0 && p_ID == ItemListScript.ITEM_ID_NORMAL_ORANGE_BALL) ||
+                          (PlayerPrefs.GetInt(COURT_EQUIPPED) == 0 && p_ID == ItemListScript.ITEM_ID_DEFAULT_COURT) ||
                           (PlayerPrefs.GetInt(BALL_EQUIPPED) == p_ID) || (PlayerPrefs.GetInt(COURT_EQUIPPED) == p_ID) ? true : false;
 
-        if (p_itemType == 4006)
+        if (p_itemType == ItemListScript.ITEM_TYPE_POWERUP)
         {
             switch (t_quantity)
             {
@@ -257,118 +257,118 @@ public class ItemManagerScript : MonoBehaviour
         ItemListScript.virtualItemsCollection[p_itemID].isEquipped = true;
         switch (p_itemID)
         {
-            case 7001:
+            case ItemListScript.ITEM_ID_DEFAULT_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetDefaultCourtTheme());
                 break;
-            case 7008:
+            case ItemListScript.ITEM_ID_BEACH_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetBeachCourtTheme());
                 break;
-            case 7004:
+            case ItemListScript.ITEM_ID_SCIFI_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetScifiCourtTheme());
                 break;
-            case 7010:
+            case ItemListScript.ITEM_ID_MILITARY_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetMilitaryCourtTheme());
                 break;
-            case 7006:
+            case ItemListScript.ITEM_ID_PRISON_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetPrisonCourtTheme());
                 break;
-            case 7011:
+            case ItemListScript.ITEM_ID_RETRO_NEON_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetRetrogreenCourtTheme());
                 break;
-            case 7003:
+            case ItemListScript.ITEM_ID_NBA_INSPIRED_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetNBACourtTheme());
                 break;
-            case 7005:
+            case ItemListScript.ITEM_ID_GRAFFITTI_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetGraffitiCourtTheme());
                 break;
-            case 7002:
+            case ItemListScript.ITEM_ID_ZOMBIE_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetZombieCourtTheme());
                 break;
-            case 7007:
+            case ItemListScript.ITEM_ID_FLORAL_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetFloralCourtTheme());
                 break;
-            case 7009:
+            case ItemListScript.ITEM_ID_SEXY1959s_GIRL_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetPinupGirlCourtTheme());
                 break;
-            case 7012:
+            case ItemListScript.ITEM_ID_GOLF_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetGolfCourtTheme());
                 break;
-            case 7013:
+            case ItemListScript.ITEM_ID_DISCO_COURT:
                 CourtThemeScript.SetCurrentTheme(ThemeManagerScript.GetDiscoCourtTheme());
                 break;
-            case 8001:
+            case ItemListScript.ITEM_ID_NORMAL_ORANGE_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeOrange());
                 break;
-            case 8002:
+            case ItemListScript.ITEM_ID_LEATHER_BROWN_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeLeather());
                 break;
-            case 8003:
+            case ItemListScript.ITEM_ID_LEOPARD_PRINT_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeLeopard());
                 break;
-            case 8004:
+            case ItemListScript.ITEM_ID_GREEN_ARMY_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeArmy());
                 break;
-            case 8005:
+            case ItemListScript.ITEM_ID_CANNON_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeCannonball());
                 break;
-            case 8006:
+            case ItemListScript.ITEM_ID_NEON_GREEN_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeNeonGreen());
                 break;
-            case 8007:
+            case ItemListScript.ITEM_ID_SMILEY_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeSmiley());
                 break;
-            case 8008:
+            case ItemListScript.ITEM_ID_EYE_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeEyeball());
                 break;
-            case 8010:
+            case ItemListScript.ITEM_ID_POLKADOT_1_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemePolkadot());
                 break;
-            case 8011:
+            case ItemListScript.ITEM_ID_SUNFLOWER_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeSunflower());
                 break;
-            case 8012:
+            case ItemListScript.ITEM_ID_SKULL_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeSkull());
                 break;
-            case 8013:
+            case ItemListScript.ITEM_ID_8_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeEightBall());
                 break;
-            case 8014:
+            case ItemListScript.ITEM_ID_BEACH_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeBeach());
                 break;
-            case 8020:
+            case ItemListScript.ITEM_ID_BLACK_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeBlack());
                 break;
-            case 8022:
+            case ItemListScript.ITEM_ID_BLUE_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeBlue());
                 break;
-            case 8023:
+            case ItemListScript.ITEM_ID_PINK_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemePink());
                 break;
-            case 8021:
+            case ItemListScript.ITEM_ID_VIOLET_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeViolet());
                 break;
-            case 8024:
+            case ItemListScript.ITEM_ID_YELLOW_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeYellow());
                 break;
-            case 8015:
+            case ItemListScript.ITEM_ID_BONUS_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeBonus());
                 break;
-            case 8016:
+            case ItemListScript.ITEM_ID_BLACK2_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeBlack2());
                 break;
-            case 8017:
+            case ItemListScript.ITEM_ID_BLUE2_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeBlue2());
                 break;
-            case 8018:
+            case ItemListScript.ITEM_ID_PINK2_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemePink2());
                 break;
-            case 8019:
+            case ItemListScript.ITEM_ID_VIOLET2_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeViolet2());
                 break;
-            case 8009:
+            case ItemListScript.ITEM_ID_GOLF_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeGolf());
                 break;
-            case 8025:
+            case ItemListScript.ITEM_ID_DISCO_BALL:
                 UtilsSetBallTheme(ThemeManagerScript.GetBallThemeDisco());
                 break;
         }
@@ -408,7 +408,7 @@ public class ItemManagerScript : MonoBehaviour
         bool t_unlocked = true;
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
-            if (t_item.Value.itemType == 4003 || t_item.Value.itemType == 4004 || t_item.Value.itemType == 4005)
+            if (t_item.Value.itemType == ItemListScript.ITEM_TYPE_PRIZE_TIER1 || t_item.Value.itemType == ItemListScript.ITEM_TYPE_PRIZE_TIER2 || t_item.Value.itemType == ItemListScript.ITEM_TYPE_PRIZE_TIER3)
             {
                 if (!t_item.Value.isUnlocked)
                 {
@@ -430,11 +430,11 @@ public class ItemManagerScript : MonoBehaviour
         ArrayList t_courtIDArray = new ArrayList();
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
-            if (t_item.Value.itemType == 4001)
+            if (t_item.Value.itemType == ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER)
             {
                 t_ballIDArray.Add(t_item.Key);
             }
-            if (t_item.Value.itemType == 4002)
+            if (t_item.Value.itemType == ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER)
             {
                 t_courtIDArray.Add(t_item.Key);
             }
@@ -450,8 +450,8 @@ public class ItemManagerScript : MonoBehaviour
 
         for (int i = 0; ItemListScript.ballIDArray.Length > i; i++)
         {
-            if (ItemListScript.virtualItemsCollection[ItemListScript.ballIDArray[i]].buyType == 3001 ||
-                ItemListScript.virtualItemsCollection[ItemListScript.ballIDArray[i]].buyType == 3003)
+            if (ItemListScript.virtualItemsCollection[ItemListScript.ballIDArray[i]].buyType == ItemListScript.BUY_TYPE_BASKETBALLPOINTS ||
+                ItemListScript.virtualItemsCollection[ItemListScript.ballIDArray[i]].buyType == ItemListScript.BUY_TYPE_PRIMIUM_BASKETBALLPOINTS)
             {
                 t_buyableBallIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ballIDArray[i]].ID);
             }
@@ -459,8 +459,8 @@ public class ItemManagerScript : MonoBehaviour
 
         for (int i = 0; ItemListScript.courtIDArray.Length > i; i++)
         {
-            if (ItemListScript.virtualItemsCollection[ItemListScript.courtIDArray[i]].buyType == 3001 ||
-                ItemListScript.virtualItemsCollection[ItemListScript.courtIDArray[i]].buyType == 3003)
+            if (ItemListScript.virtualItemsCollection[ItemListScript.courtIDArray[i]].buyType == ItemListScript.BUY_TYPE_BASKETBALLPOINTS ||
+                ItemListScript.virtualItemsCollection[ItemListScript.courtIDArray[i]].buyType == ItemListScript.BUY_TYPE_PRIMIUM_BASKETBALLPOINTS)
             {
                 t_buyableCourtIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.courtIDArray[i]].ID);
             }
@@ -476,7 +476,7 @@ public class ItemManagerScript : MonoBehaviour
 
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
-            if (t_item.Value.itemType == 4003 || t_item.Value.itemType == 4004 || t_item.Value.itemType == 4005)
+            if (t_item.Value.itemType == ItemListScript.ITEM_TYPE_PRIZE_TIER1 || t_item.Value.itemType == ItemListScript.ITEM_TYPE_PRIZE_TIER2 || t_item.Value.itemType == ItemListScript.ITEM_TYPE_PRIZE_TIER3)
             {
                 t_prizeIDArray.Add(t_item.Key);
             }
@@ -491,21 +491,21 @@ public class ItemManagerScript : MonoBehaviour
         ItemObjectScript t_itemToUnlock = null;
         int t_unlockedItemType = 0;
 
-        if (!ItemListScript.virtualItemsCollection[8004].isUnlocked)
+        if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_GREEN_ARMY_BALL].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[8004]);
+            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_GREEN_ARMY_BALL]);
         }
-        if (!ItemListScript.virtualItemsCollection[8011].isUnlocked)
+        if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_SUNFLOWER_BALL].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[8011]);
+            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_SUNFLOWER_BALL]);
         }
-        if (!ItemListScript.virtualItemsCollection[7010].isUnlocked)
+        if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_MILITARY_COURT].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[7010]);
+            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_MILITARY_COURT]);
         }
-        if (!ItemListScript.virtualItemsCollection[7007].isUnlocked)
+        if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_FLORAL_COURT].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[7007]);
+            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_FLORAL_COURT]);
         }
 
         System.Random t_random = new System.Random();
@@ -538,30 +538,30 @@ public class ItemManagerScript : MonoBehaviour
 
         switch (p_tier)
         {
-            case 4003:
-                if (!ItemListScript.virtualItemsCollection[8024].isUnlocked)
+            case ItemListScript.ITEM_TYPE_PRIZE_TIER1:
+                if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_YELLOW_BALL].isUnlocked)
                 {
-                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[8024].ID);
+                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_YELLOW_BALL].ID);
                 }
                 break;
-            case 4004:
-                if (!ItemListScript.virtualItemsCollection[8016].isUnlocked)
+            case ItemListScript.ITEM_TYPE_PRIZE_TIER2:
+                if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_BLACK2_BALL].isUnlocked)
                 {
-                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[8016].ID);
+                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_BLACK2_BALL].ID);
                 }
-                if (!ItemListScript.virtualItemsCollection[8017].isUnlocked)
+                if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_BLUE2_BALL].isUnlocked)
                 {
-                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[8017].ID);
+                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_BLUE2_BALL].ID);
                 }
                 break;
-            case 4005:
-                if (!ItemListScript.virtualItemsCollection[8018].isUnlocked)
+            case ItemListScript.ITEM_TYPE_PRIZE_TIER3:
+                if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_PINK2_BALL].isUnlocked)
                 {
-                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[8018].ID);
+                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_PINK2_BALL].ID);
                 }
-                if (!ItemListScript.virtualItemsCollection[8019].isUnlocked)
+                if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_VIOLET2_BALL].isUnlocked)
                 {
-                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[8019].ID);
+                    t_itemsArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_VIOLET2_BALL].ID);
                 }
                 break;
         }
@@ -582,34 +582,34 @@ public class ItemManagerScript : MonoBehaviour
 
         foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
         {
-            if (t_item.Value.buyType == 3001 && !t_item.Value.isUnlocked)
+            if (t_item.Value.buyType == ItemListScript.BUY_TYPE_BASKETBALLPOINTS && !t_item.Value.isUnlocked)
             {
                 t_containerArray.Add(ItemListScript.virtualItemsCollection[t_item.Key]);
             }
         }
 
-        if (ItemListScript.virtualItemsCollection[2002].quantity < 3)
+        if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_SLOW_TIME].quantity < 3)
         {
-            t_containerArray.Add(ItemListScript.virtualItemsCollection[2002]);
+            t_containerArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_SLOW_TIME]);
         }
-        if (ItemListScript.virtualItemsCollection[2003].quantity < 3)
+        if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_BIGGER_RING].quantity < 3)
         {
-            t_containerArray.Add(ItemListScript.virtualItemsCollection[2003]);
+            t_containerArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_BIGGER_RING]);
         }
-        if (ItemListScript.virtualItemsCollection[2001].quantity < 3)
+        if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL].quantity < 3)
         {
-            t_containerArray.Add(ItemListScript.virtualItemsCollection[2001]);
+            t_containerArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_SMALL_BALL]);
         }
-        if (ItemListScript.virtualItemsCollection[2004].quantity < 3)
+        if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL].quantity < 3)
         {
-            t_containerArray.Add(ItemListScript.virtualItemsCollection[2004]);
+            t_containerArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_POWER_UP_ID_TELE_BALL]);
         }
 
         if (t_containerArray.Count == 0)
         {
             foreach (KeyValuePair<int, ItemObjectScript> t_item in ItemListScript.virtualItemsCollection)
             {
-                if (t_item.Value.buyType == 3001)
+                if (t_item.Value.buyType == ItemListScript.BUY_TYPE_BASKETBALLPOINTS)
                 {
                     t_containerArray.Add(ItemListScript.virtualItemsCollection[t_item.Key]);
                 }
@@ -624,18 +624,18 @@ public class ItemManagerScript : MonoBehaviour
         switch (ItemListScript.virtualItemsCollection[p_powerUpName].quantity)
         {
             case 1:
-                if (ItemListScript.virtualItemsCollection[8000].quantity >= 2000)
+                if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity >= 2000)
                 {
                     ItemListScript.virtualItemsCollection[p_powerUpName].quantity = 2;
                     ItemListScript.virtualItemsCollection[p_powerUpName].price = 5000;
 
-                    int t_tempQuantity = ItemListScript.virtualItemsCollection[8000].quantity - 2000;
-                    ItemListScript.virtualItemsCollection[8000].quantity = t_tempQuantity;
+                    int t_tempQuantity = ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity - 2000;
+                    ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity = t_tempQuantity;
 
                     m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
                     ArrayList t_argsClover = new ArrayList();
-                    t_argsClover.Add(8000);
-                    t_argsClover.Add(ItemListScript.virtualItemsCollection[8000].quantity);
+                    t_argsClover.Add(ItemListScript.ITEM_ID_TICKETS);
+                    t_argsClover.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
                     m_eventDispatcher.data = t_argsClover;
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
@@ -647,7 +647,7 @@ public class ItemManagerScript : MonoBehaviour
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
                     PlayerPrefs.SetInt(p_powerUpName.ToString(), ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
-                    PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
+                    PlayerPrefs.SetInt(ItemListScript.ITEM_ID_TICKETS.ToString(), ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
                     PlayerPrefs.Save();
                 }
                 else
@@ -657,18 +657,18 @@ public class ItemManagerScript : MonoBehaviour
                 }
                 break;
             case 2:
-                if (ItemListScript.virtualItemsCollection[8000].quantity >= 5000)
+                if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity >= 5000)
                 {
                     ItemListScript.virtualItemsCollection[p_powerUpName].quantity = 3;
                     ItemListScript.virtualItemsCollection[p_powerUpName].price = 0;
 
-                    int t_tempQuantity = ItemListScript.virtualItemsCollection[8000].quantity - 5000;
-                    ItemListScript.virtualItemsCollection[8000].quantity = t_tempQuantity;
+                    int t_tempQuantity = ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity - 5000;
+                    ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity = t_tempQuantity;
 
                     m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
                     ArrayList t_argsClover = new ArrayList();
-                    t_argsClover.Add(8000);
-                    t_argsClover.Add(ItemListScript.virtualItemsCollection[8000].quantity);
+                    t_argsClover.Add(ItemListScript.ITEM_ID_TICKETS);
+                    t_argsClover.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
                     m_eventDispatcher.data = t_argsClover;
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
@@ -680,7 +680,7 @@ public class ItemManagerScript : MonoBehaviour
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
                     PlayerPrefs.SetInt(p_powerUpName.ToString(), ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
-                    PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
+                    PlayerPrefs.SetInt(ItemListScript.ITEM_ID_TICKETS.ToString(), ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
                     PlayerPrefs.Save();
                 }
                 else
@@ -699,17 +699,17 @@ public class ItemManagerScript : MonoBehaviour
 
     public static void AddFunds(int p_funds)
     {
-        if (ItemListScript.virtualItemsCollection.ContainsKey(8000))
+        if (ItemListScript.virtualItemsCollection.ContainsKey(ItemListScript.ITEM_ID_TICKETS))
         {
-            ItemListScript.virtualItemsCollection[8000].quantity += p_funds;
+            ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity += p_funds;
 
-            PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
+            PlayerPrefs.SetInt(ItemListScript.ITEM_ID_TICKETS.ToString(), ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
             PlayerPrefs.Save();
 
             m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
             ArrayList t_args = new ArrayList();
-            t_args.Add(8000);
-            t_args.Add(ItemListScript.virtualItemsCollection[8000].quantity);
+            t_args.Add(ItemListScript.ITEM_ID_TICKETS);
+            t_args.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
             m_eventDispatcher.data = t_args;
             m_eventInstance.DispatchEvent(m_eventDispatcher);
         }
@@ -729,7 +729,7 @@ public class ItemManagerScript : MonoBehaviour
 
         if (!AchievementManagerScript.AchievementIsUnlocked("9019"))
         {
-            if (ItemListScript.virtualItemsCollection[p_itemID].itemType == 4001)
+            if (ItemListScript.virtualItemsCollection[p_itemID].itemType == ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER)
             {
                 m_eventDispatcher.ID = GameEventScript.EVENT_ACHIEVEMENT_FIRST_BALL;
                 m_eventInstance.DispatchEvent(m_eventDispatcher);
@@ -738,7 +738,7 @@ public class ItemManagerScript : MonoBehaviour
 
         if (!AchievementManagerScript.AchievementIsUnlocked("9020"))
         {
-            if (ItemListScript.virtualItemsCollection[p_itemID].itemType == 4002)
+            if (ItemListScript.virtualItemsCollection[p_itemID].itemType == ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER)
             {
                 m_eventDispatcher.ID = GameEventScript.EVENT_ACHIEVEMENT_FIRST_COURT;
                 m_eventInstance.DispatchEvent(m_eventDispatcher);
@@ -755,18 +755,18 @@ public class ItemManagerScript : MonoBehaviour
 
     public static void BuyItem(int p_itemID)
     {
-        if (ItemListScript.virtualItemsCollection[8000].quantity >= ItemListScript.virtualItemsCollection[p_itemID].price)
+        if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity >= ItemListScript.virtualItemsCollection[p_itemID].price)
         {
-            ItemListScript.virtualItemsCollection[8000].quantity -= ItemListScript.virtualItemsCollection[p_itemID].price;
-            PlayerPrefs.SetInt(8000.ToString(), ItemListScript.virtualItemsCollection[8000].quantity);
+            ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity -= ItemListScript.virtualItemsCollection[p_itemID].price;
+            PlayerPrefs.SetInt(ItemListScript.ITEM_ID_TICKETS.ToString(), ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
             UnlockItem(p_itemID);
             m_eventDispatcher.ID = GameEventScript.EVENT_ACHIEVEMENT_FIRST_BUY;
             m_eventInstance.DispatchEvent(m_eventDispatcher);
             
             m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
             ArrayList t_args = new ArrayList();
-            t_args.Add(8000);
-            t_args.Add(ItemListScript.virtualItemsCollection[8000].quantity);
+            t_args.Add(ItemListScript.ITEM_ID_TICKETS);
+            t_args.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
             m_eventDispatcher.data = t_args;
             m_eventInstance.DispatchEvent(m_eventDispatcher);
         }
@@ -781,11 +781,11 @@ public class ItemManagerScript : MonoBehaviour
     {
         switch (p_type)
         {
-            case 4001:
+            case ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER:
                 PlayerPrefs.SetInt(BALL_EQUIPPED, p_id);
                 PlayerPrefs.Save();
                 break;
-            case 4002:
+            case ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER:
                 PlayerPrefs.SetInt(COURT_EQUIPPED, p_id);
                 PlayerPrefs.Save();
                 break;
