@@ -28,7 +28,7 @@ public class AchievementObserverScript : MonoBehaviour {
 		if(m_currentLevel == 1) {
 			QueueAchievementsForSync();
 		}
-		if(m_currentLevel != 0 && ! AchievementManagerScript.AchievementIsUnlocked("9011")) {
+		if(m_currentLevel != 0 && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_CHALLENGE_ACCEPTED)) {
 			// Send Achievement Challenge Unlocked event for achievement tracking
 			EventObjectScript eventObj = new EventObjectScript();
 			eventObj.ID = GameEventScript.EVENT_ACHIEVEMENT_CHALLENGE_UNLOCKED;
@@ -48,23 +48,23 @@ public class AchievementObserverScript : MonoBehaviour {
 				break;
 			case GameEventScript.EVENT_SET_PRACTICE_GAMESTATE:
 				m_isPracticeMode = true;
-				if((int)p_msg.data == 0 && ! AchievementManagerScript.AchievementIsUnlocked("9021")) {
+				if((int)p_msg.data == 0 && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_PRACTICE_MODE)) {
 					// Practice Makes Perfect
-					AchievementManagerScript.SetUnlocked("9021");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_PRACTICE_MODE);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.PracticeMakesPerfect);
 				}
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_BONUS_MODE_TEN_CONSECUTIVE_SHOTS:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9001")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_HAPPY_HIPPO)) {
 					// Happy Hippo
-					AchievementManagerScript.SetUnlocked("9001");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_HAPPY_HIPPO);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.HappyHippo);
 				}
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_BONUS_MODE_MISSED_ALL_SHOTS:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9005")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_SAD_HIPPO)) {
 					// Sad Hippo
-					AchievementManagerScript.SetUnlocked("9005");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_SAD_HIPPO);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.SadHippo);
 				}
 				break;
@@ -74,18 +74,18 @@ public class AchievementObserverScript : MonoBehaviour {
 				} else {
 					m_bonusStreak = 0;
 				}
-				if(m_bonusStreak == 3 && ! AchievementManagerScript.AchievementIsUnlocked("9003")) {
+				if(m_bonusStreak == 3 && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_TRIPLE_BONUS)) {
 					// Triple The Bonus
-					AchievementManagerScript.SetUnlocked("9003");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_TRIPLE_BONUS);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.TripleTheBonus);
 				}
-				if(m_isHitBoard && ! AchievementManagerScript.AchievementIsUnlocked("9004") && ! m_isPracticeMode) {
+				if(m_isHitBoard && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_BANK_OPEN) && ! m_isPracticeMode) {
 					// Bank Is Open
-					int count = AchievementManagerScript.GetValue("bankshotcount") + 1;
-					AchievementManagerScript.SaveCurrentValue("bankshotcount", count);
+					int count = AchievementManagerScript.GetValue(AchievementManagerScript.BANK_SHOT_COUNT) + 1;
+					AchievementManagerScript.SaveCurrentValue(AchievementManagerScript.BANK_SHOT_COUNT, count);
 					if(count == 3) {
-						AchievementManagerScript.SetUnlocked("9004");
-						AchievementManagerScript.DeleteValue("bankshotcount");
+						AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_BANK_OPEN);
+						AchievementManagerScript.DeleteValue(AchievementManagerScript.BANK_SHOT_COUNT);
 						DispatchEventMessage(CommonEventDataScript.AchievementList.BankIsOpen);
 					}
 				}
@@ -94,9 +94,9 @@ public class AchievementObserverScript : MonoBehaviour {
 				m_arcadeStreakOn = (bool)p_msg.data;
 				break;
 			case GameEventScript.EVENT_CONSECUTIVE_COUNTER:
-				if((int)p_msg.data == 10 && ! AchievementManagerScript.AchievementIsUnlocked("9006") && ! m_isPracticeMode) {
+				if((int)p_msg.data == 10 && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PERFECT_TEN) && ! m_isPracticeMode) {
 					// Perfect 10
-					AchievementManagerScript.SetUnlocked("9006");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_PERFECT_TEN);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.Perfect10);
 				}
 				break;
@@ -104,27 +104,27 @@ public class AchievementObserverScript : MonoBehaviour {
 				ArcadeLevelAchievements((int)p_msg.data);
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_CHALLENGE_UNLOCKED:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9011")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_CHALLENGE_ACCEPTED)) {
 					// Challenge Accepted
-					AchievementManagerScript.SetUnlocked("9011");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_CHALLENGE_ACCEPTED);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.ChallengeAccepted);
 				}
 				break;
 			case GameEventScript.EVENT_CHALLENGE_MODE_COMPLETED:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9012")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_CHALLENGE_COMPLETED)) {
 					// Challenge Completed
-					AchievementManagerScript.SetUnlocked("9012");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_CHALLENGE_COMPLETED);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.ChallengeCompleted);
 				}
 				break;
 			case GameEventScript.EVENT_BIRD_HIT:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9002")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_BIRD_V_BALL)) {
 					// Birds vs. The Balls
-					int count = AchievementManagerScript.GetValue("birdhitcount") + 1;
-					AchievementManagerScript.SaveCurrentValue("birdhitcount", count);
+					int count = AchievementManagerScript.GetValue(AchievementManagerScript.BIRD_HIT_COUNT) + 1;
+					AchievementManagerScript.SaveCurrentValue(AchievementManagerScript.BIRD_HIT_COUNT, count);
 					if(count == 5) {
-						AchievementManagerScript.SetUnlocked("9002");
-						AchievementManagerScript.DeleteValue("birdhitcount");
+						AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_BIRD_V_BALL);
+						AchievementManagerScript.DeleteValue(AchievementManagerScript.BIRD_HIT_COUNT);
 						DispatchEventMessage(CommonEventDataScript.AchievementList.BirdVsBalls);
 					}
 				}
@@ -136,37 +136,37 @@ public class AchievementObserverScript : MonoBehaviour {
 				m_isHitBoard = false;
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_FULL_PRIZE:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9008")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GLITTERING_PRIZES)) {
 					// Glittering Prizes
-					AchievementManagerScript.SetUnlocked("9008");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_GLITTERING_PRIZES);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.GlitteringPrizes);
 				}
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_FULL_EQUIP:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9007")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_FULLY_EQUIPPED)) {
 					// Fully Equipped
-					AchievementManagerScript.SetUnlocked("9007");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_FULLY_EQUIPPED);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.FullyEquipped);
 				}
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_FIRST_BUY:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9010")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_FIRST_BUY)) {
 					// First Buy
-					AchievementManagerScript.SetUnlocked("9010");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_FIRST_BUY);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.FirstBuy);
 				}
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_FIRST_BALL:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9019")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_BALL)) {
 					// Got a new ball
-					AchievementManagerScript.SetUnlocked("9019");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_BALL);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.GotaNewBall);
 				}
 				break;
 			case GameEventScript.EVENT_ACHIEVEMENT_FIRST_COURT:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9020")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_THEME)) {
 					// Got a new theme
-					AchievementManagerScript.SetUnlocked("9020");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_THEME);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.GotaNewTheme);
 				}
 				break;
@@ -176,23 +176,23 @@ public class AchievementObserverScript : MonoBehaviour {
 	private void ArcadeLevelAchievements(int p_stage) {
 		switch(p_stage) {
 			case 1:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9018")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_1)) {
 					// Played Stage 1
-					AchievementManagerScript.SetUnlocked("9018");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_1);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.PlayedStage1);
 				}
 				break;
 			case 2:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9017")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_2)) {
 					// Played Stage 2
-					AchievementManagerScript.SetUnlocked("9017");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_2);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.PlayedStage2);
 				}
 				break;
 			case 3:
-				if(! AchievementManagerScript.AchievementIsUnlocked("9016")) {
+				if(! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_3)) {
 					// Played Stage 3
-					AchievementManagerScript.SetUnlocked("9016");
+					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_3);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.PlayedStage3);
 				}
 				break;

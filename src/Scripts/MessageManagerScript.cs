@@ -88,7 +88,7 @@ public class MessageManagerScript : MonoBehaviour
 		{
 			case CommonEventDataScript.AchievementList.BankIsOpen:
 				//Shoot 50 times inside the hoop
-				string l_message = (AchievementManagerScript.GetAllAchievements()["9004"] as AchievementObjectScript).description;
+				string l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_BANK_OPEN] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -101,7 +101,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.BirdVsBalls:
 				//Hit all balls in one round
-				l_message = (AchievementManagerScript.GetAllAchievements()["9002"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_BIRD_V_BALL] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -114,7 +114,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.ChallengeAccepted:
 				//Attempt to finish 3 Challenges
-				l_message = (AchievementManagerScript.GetAllAchievements()["9011"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_CHALLENGE_ACCEPTED] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -127,7 +127,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.ChallengeCompleted:
 				//successfully complete first challenge
-				l_message = (AchievementManagerScript.GetAllAchievements()["9012"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_CHALLENGE_COMPLETED] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -140,7 +140,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.FirstBuy:
 				//use tickets to buy an item
-				l_message = (AchievementManagerScript.GetAllAchievements()["9010"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_FIRST_BUY] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -152,7 +152,7 @@ public class MessageManagerScript : MonoBehaviour
 				break;
 				
 			case CommonEventDataScript.AchievementList.FullyEquipped:
-				l_message = (AchievementManagerScript.GetAllAchievements()["9007"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_FULLY_EQUIPPED] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -164,7 +164,7 @@ public class MessageManagerScript : MonoBehaviour
 				break;
 				
 			case CommonEventDataScript.AchievementList.GlitteringPrizes:
-				l_message = (AchievementManagerScript.GetAllAchievements()["9008"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_GLITTERING_PRIZES] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -177,7 +177,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.GotaNewBall:
 				//unlocked a new ball
-				l_message = (AchievementManagerScript.GetAllAchievements()["9019"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_BALL] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -190,7 +190,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.GotaNewTheme:
 				//unlocked a new theme
-				l_message = (AchievementManagerScript.GetAllAchievements()["9020"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_THEME] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -203,7 +203,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.HappyHippo:
 				//50 hoops consecutively
-				l_message = (AchievementManagerScript.GetAllAchievements()["9001"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_HAPPY_HIPPO] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -216,7 +216,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.Perfect10:
 				//can win an easy challenge
-				l_message = (AchievementManagerScript.GetAllAchievements()["9006"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_PERFECT_TEN] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -229,7 +229,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.PlayedStage1:
 				//played on arcade stage 1
-				l_message = (AchievementManagerScript.GetAllAchievements()["9018"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_1] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -242,7 +242,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.PlayedStage2:
 				//played on arcade stage 2
-				l_message = (AchievementManagerScript.GetAllAchievements()["9017"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_2] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -255,7 +255,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.PlayedStage3:
 				//played on arcade stage 3
-				l_message = (AchievementManagerScript.GetAllAchievements()["9016"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_PLAYED_STAGE_3] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -268,7 +268,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.PracticeMakesPerfect:
 				//1000 shots
-				l_message = (AchievementManagerScript.GetAllAchievements()["9021"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_PLAYED_PRACTICE_MODE] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -281,7 +281,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.SadHippo:
 				//Top right hoop. (scoring 10 times for this hoop)
-				l_message = (AchievementManagerScript.GetAllAchievements()["9005"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_SAD_HIPPO] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;
@@ -294,7 +294,7 @@ public class MessageManagerScript : MonoBehaviour
 				
 			case CommonEventDataScript.AchievementList.TripleTheBonus:
 				//Get bonus at top left hoop (scores 20 times)
-				l_message = (AchievementManagerScript.GetAllAchievements()["9003"] as AchievementObjectScript).description;
+				l_message = (AchievementManagerScript.GetAllAchievements()[AchievementManagerScript.ACHIEVEMENT_TRIPLE_BONUS] as AchievementObjectScript).description;
 				
 				l_objectData.itemName = NotificationObjectScript.NO_ITEM;
 				l_objectData.message = l_message;

@@ -727,7 +727,7 @@ public class ItemManagerScript : MonoBehaviour
         UtilsCheckAllEquipsIfUnlocked();
         UtilsCheckAllPrizeIfUnloced();
 
-        if (!AchievementManagerScript.AchievementIsUnlocked("9019"))
+        if (!AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_BALL))
         {
             if (ItemListScript.virtualItemsCollection[p_itemID].itemType == ItemListScript.ITEM_TYPE_BALL_THEME_CHANGER)
             {
@@ -736,7 +736,7 @@ public class ItemManagerScript : MonoBehaviour
             }
         }
 
-        if (!AchievementManagerScript.AchievementIsUnlocked("9020"))
+        if (!AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_GOT_A_NEW_THEME))
         {
             if (ItemListScript.virtualItemsCollection[p_itemID].itemType == ItemListScript.ITEM_TYPE_COURT_THEME_CHANGER)
             {
