@@ -48,7 +48,7 @@ public class AchievementObserverScript : MonoBehaviour {
 				break;
 			case GameEventScript.EVENT_SET_PRACTICE_GAMESTATE:
 				m_isPracticeMode = true;
-				if((int)p_msg.data == 0 && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_PRACTICE_MODE)) {
+				if((PracticeCoreScript.PracticeGameState)(int)p_msg.data == PracticeCoreScript.PracticeGameState.Playing && ! AchievementManagerScript.AchievementIsUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_PRACTICE_MODE)) {
 					// Practice Makes Perfect
 					AchievementManagerScript.SetUnlocked(AchievementManagerScript.ACHIEVEMENT_PLAYED_PRACTICE_MODE);
 					DispatchEventMessage(CommonEventDataScript.AchievementList.PracticeMakesPerfect);

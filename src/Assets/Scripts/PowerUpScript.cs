@@ -141,7 +141,7 @@ public class PowerUpScript : MonoBehaviour
 
             case GameEventScript.EVENT_ADDSCORE:
                 m_scoredBall = p_eventData.data;
-                if (m_randomBall.Equals(m_scoredBall) && m_powerUpsProps.isPowerActive == 1 && m_powerUpsProps.isPowerEnable == 0 && !m_isPowerExpire)
+                if (m_randomBall.Equals(m_scoredBall) && m_powerUpsProps.isPowerActive == FALSE && m_powerUpsProps.isPowerEnable == TRUE && !m_isPowerExpire)
                 {
                     ActivatePowerUp();
                 }
@@ -151,7 +151,7 @@ public class PowerUpScript : MonoBehaviour
                 m_currentArcadeState = (CommonEventDataScript.ArcadeGameState)(int)p_eventData.data;
                 CommonEventDataScript.ArcadeGameState _tempState = (CommonEventDataScript.ArcadeGameState)(int)p_eventData.data;
 
-                if (_tempState == CommonEventDataScript.ArcadeGameState.TimesUp || (int)_tempState == 0)
+                if (_tempState == CommonEventDataScript.ArcadeGameState.TimesUp || _tempState == CommonEventDataScript.ArcadeGameState.Starting)
                 {
                     InitPowerUpProps();
                 }
@@ -385,7 +385,7 @@ public class PowerUpScript : MonoBehaviour
         m_eventManager.DispatchEvent(m_event);
 
         PowerUpEnableSetTimer();
-        m_powerUpsProps.isPowerEnable = 0;
+        m_powerUpsProps.isPowerEnable = TRUE;
     }
 
     private void ActivatePowerUp()
@@ -439,7 +439,7 @@ public class PowerUpScript : MonoBehaviour
                 PowerUpTimeActivated(POWERUP_ACTIVATED_DURATION);
                 break;
         }
-        m_powerUpsProps.isPowerActive = 0;
+        m_powerUpsProps.isPowerActive = TRUE;
     }
 
     private void ActivateSlowTime()
@@ -508,7 +508,7 @@ public class PowerUpScript : MonoBehaviour
                 break;
         }
 
-        m_powerUpsProps.isPowerActive = 0;
+        m_powerUpsProps.isPowerActive = TRUE;
     }
 
     private void ActivateTeleportBall()
@@ -536,7 +536,7 @@ public class PowerUpScript : MonoBehaviour
                 PowerUpTimeActivated(POWERUP_ACTIVATED_DURATION);
                 break;
         }
-        m_powerUpsProps.isPowerActive = 0;
+        m_powerUpsProps.isPowerActive = TRUE;
     }
 
     private void DispatchActivatePowerUp()

@@ -6,18 +6,18 @@ public class LightEffectScript : MonoBehaviour {
 	private float m_increment;
 	
 	void Start() {
-		light.intensity = 1.558442f;
+		light.intensity = GameEffectsScript.MAX_INTENSITY;
 		m_time 			= 0;
 		m_increment 	= Time.deltaTime;
 	}
 	
 	void Update() {
 		m_time += m_increment;
-		m_lightDiff = 1.558442f - m_time;
+		m_lightDiff = GameEffectsScript.MAX_INTENSITY - m_time;
 		
-		light.intensity = (m_lightDiff < 0.25f) ? 0.25f : m_lightDiff;
+		light.intensity = (m_lightDiff < GameEffectsScript.MIN_INTENSITY) ? GameEffectsScript.MIN_INTENSITY : m_lightDiff;
 		
-		if(light.intensity == 0.25f) {
+		if(light.intensity == GameEffectsScript.MIN_INTENSITY) {
 			Destroy(this);
 		}
 	}

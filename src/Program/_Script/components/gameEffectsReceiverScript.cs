@@ -189,7 +189,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 break;
             case GameEventScript.EVENT_TELEPORT_BALL_USED:
                 m_teleportPowerupActive = false;
-                GameObject wall = GameObject.Find("TeleportWall");
+                GameObject wall = GameObject.Find(TeleportBallScript.TELEPORT_WALL);
                 if(wall != null)
                 {
                     Destroy(wall);
@@ -252,29 +252,29 @@ public class GameEffectsReceiverScript : MonoBehaviour
         {
             case CommonEventDataScript.ArcadeGameState.Starting:
                 InitObjectHolders();
-                GameEffectsScript.ScoreboardControl(0);
+                GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_NO_PATTERN);
                 if (ringObject != null) GameEffectsScript.RemoveSparkleEffect(ringObject.transform);
                 GameEffectsScript.ClearObjects();
                 break;
             case CommonEventDataScript.ArcadeGameState.Playing:
-                GameEffectsScript.ScoreboardControl(1);
+                GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_PATTERN_ALTERNATING);
                 GameEffectsScript.UndimLights("Point light");
                 GameEffectsScript.EndFireworks();
                 break;
             case CommonEventDataScript.ArcadeGameState.Pause:
-                GameEffectsScript.ScoreboardControl(0);
+                GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_NO_PATTERN);
                 GameEffectsScript.DimLights("Point light");
                 break;
             case CommonEventDataScript.ArcadeGameState.GameOver:
                 ClearPowerups();
                 ControlEffectsGroup(false, false, false, true);
-                GameEffectsScript.ScoreboardControl(2);
+                GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_PATTERN_FLASHONCE);
                 m_balls = null;
                 GameEffectsScript.ClearObjects();
                 break;
             case CommonEventDataScript.ArcadeGameState.BonusPlaying:
                 m_bonusMode = true;
-                GameEffectsScript.ScoreboardControl(3);
+                GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_PATTERN_RUNNINGAROUND);
                 ControlEffectsGroup(false, false, false, false);
                 GameObject BearTrigger = GameObject.Find("Hippo");
                 if (BearTrigger.GetComponent<BonusStreakTriggerScript>() == null) BearTrigger.AddComponent<BonusStreakTriggerScript>();
@@ -286,7 +286,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
             case CommonEventDataScript.ArcadeGameState.TimesUp:
                 ClearPowerups();
                 ControlEffectsGroup(false, false, true, true);
-                GameEffectsScript.ScoreboardControl(2);
+                GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_PATTERN_FLASHONCE);
                 m_balls = null;
                 GameEffectsScript.ClearObjects();
                 break;
@@ -322,7 +322,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
                     m_teleportPowerupActive = true;
                     m_powerupActive = true;
                     GameObject wall = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                    wall.name = "TeleportWall";                    
+                    wall.name = TeleportBallScript.TELEPORT_WALL;                    
                     wall.transform.position = new Vector3(9.338867f, 1.995732f, -2.497612f);
                     wall.transform.localScale = new Vector3(2.0f, 1.332376f, 0.1f);
                     wall.collider.isTrigger = true;
@@ -405,7 +405,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
 
     private void SetBallSize(bool p_ballPowerup)
     {
-        int size = p_ballPowerup == true ? 1 : 0;
+        int size = p_ballPowerup == true ? BallEffectScript.BALL_SIZE_SMALL : BallEffectScript.BALL_SIZE_DEFAULT;
         for(int x = 1; x < 6; ++x)
         {
             BallEffectScript.SetBallSize(m_balls[x - 1].transform, size);
@@ -415,13 +415,13 @@ public class GameEffectsReceiverScript : MonoBehaviour
     private void DestroyTeleportProps()
     {
 
-        GameObject port = GameObject.Find("Port");
+        GameObject port = GameObject.Find(TeleportBallScript.BALL_TELEPORT_POINT);
         if (port != null)
         {
             Destroy(port);
         }
 
-        GameObject teleportWall = GameObject.Find("TeleportWall");
+        GameObject teleportWall = GameObject.Find(TeleportBallScript.TELEPORT_WALL);
         if (teleportWall != null)
         {
             Destroy(teleportWall);
@@ -525,7 +525,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
         }
 
         m_teleportPowerupActive = false;
-        Destroy(GameObject.Find("Port"));
+        Destroy(GameObject.Find(TeleportBallScript.BALL_TELEPORT_POINT));
         DestroyTeleportProps();
         scriptUse = -1;
     }

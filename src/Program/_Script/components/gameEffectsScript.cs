@@ -227,7 +227,7 @@ public class GameEffectsScript : MonoBehaviour
         if (!s_fireworksOn)
         {
             Vector3 position = new Vector3(9.348411f, 0.3316946f, -2.258501f);
-            GameObject fireworks = Resources.Load("prefabs/FireworksEffectPrefab") as GameObject;
+            GameObject fireworks = Resources.Load(GameResources.EFFECT_FIREWORKS_PREFAB_PATH) as GameObject;
             m_fireworks = UnityEngine.Object.Instantiate(fireworks, position, Quaternion.identity) as GameObject;
             m_fireworks.name = "Fireworks";
             s_fireworksOn = true;

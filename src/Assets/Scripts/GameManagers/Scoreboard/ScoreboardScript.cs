@@ -44,27 +44,27 @@ public class ScoreboardScript : MonoBehaviour
 	{
 		switch(p_pattern)
 		{
-		case 0:
+		case GameEffectsScript.SCOREBOARD_NO_PATTERN:
 			{
 				m_pattern.enabled = false;
 				m_runlight.enabled = false;
 			}
 			break;
-		case 1:
+		case GameEffectsScript.SCOREBOARD_PATTERN_ALTERNATING:
 			{
 				m_pattern.enabled = true;
 				m_pattern.SetAlternating(true);					
 				m_runlight.enabled = false;
 			}
 			break;
-		case 2:
+		case GameEffectsScript.SCOREBOARD_PATTERN_FLASHONCE:
 			{
 				m_pattern.enabled = true;
 				m_pattern.SetAlternating(false);
 				m_runlight.enabled = false;
 			}
 			break;
-		case 3:
+		case GameEffectsScript.SCOREBOARD_PATTERN_RUNNINGAROUND:
 			{
 				m_pattern.enabled = false;
 				m_runlight.enabled = true;

@@ -114,8 +114,8 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		m_gameProperties.arcadeTotalScore = 0;
 		m_gameProperties.arcadeStageLastScore = 0;
 		m_gameProperties.bonusScore = 0;
-		m_gameProperties.isBonusLevel = 1;
-		m_gameProperties.isGameAds = 1;
+		m_gameProperties.isBonusLevel = FALSE;
+		m_gameProperties.isGameAds = FALSE;
 
 		//Initialize the ball and velocity vector3 array
 		m_gameProperties.ballPosition = new Vector3[6];
@@ -223,7 +223,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 					if(m_adsType == 20)	{
 						//Go to Ads
 						ArcadeGamePropsScript.isInGameAds = true;
-						m_gameProperties.isGameAds = 0;
+						m_gameProperties.isGameAds = TRUE;
 						SaveGame();
 						Camera.main.depth = -3f;
 						Destroy(GameObject.Find("Basketball GUI"));
@@ -407,8 +407,8 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 	void SaveGame(){
 		//save ball and timer if only playing  and not ads
 
-		if (m_gameProperties.isGameAds == 1) {
-            if (m_gameProperties.isBonusLevel == 1){
+		if (m_gameProperties.isGameAds == FALSE) {
+            if (m_gameProperties.isBonusLevel == FALSE){
 				//save ball 
 				for(int x = 1; x <= FINAL_LEVEL-5; x++){
 					GameObject g_tempBall = GameObject.FindWithTag("Ball"+x).gameObject;
@@ -434,9 +434,9 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		m_gameProperties = ArcadeDataManager.RestoreArcadeData();
 
 		//Checks the current stage in arcade mode
-		if (m_gameProperties.isBonusLevel == 1) {
+		if (m_gameProperties.isBonusLevel == FALSE) {
 			//updates the board type
-			if (m_gameProperties.isGameAds == 1) {
+			if (m_gameProperties.isGameAds == FALSE) {
 			CreateArcadeBalls();
 			((BallControllerScript)GameObject.FindWithTag("ArcadeBalls").GetComponent(typeof(BallControllerScript))).enabled = false;
 			for(int x = 1; x <= FINAL_LEVEL-5; x++){
@@ -449,7 +449,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 				m_boardRingObject.transform.position = m_gameProperties.boardRingPosition;
 				SetArcadeGameState(CommonEventDataScript.ArcadeGameState.Starting);
 
-			} else if (m_gameProperties.isGameAds == 0) {
+			} else if (m_gameProperties.isGameAds == TRUE) {
 				SetArcadeGameState(CommonEventDataScript.ArcadeGameState.GameObjectives);
 				ArcadeGamePropsScript.isArcadeNewGame = true;
 			}
@@ -467,8 +467,8 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			m_event.ID = GameEventScript.EVENT_SET_ARCADE_TIMELIMIT;
 			m_event.data = m_gameProperties.arcadeTimeLimit;
 			m_eventManagerScript.DispatchEvent(m_event);
-		} else if (m_gameProperties.isBonusLevel == 0) {
-			if(m_gameProperties.isGameAds == 1){
+		} else if (m_gameProperties.isBonusLevel == TRUE) {
+			if(m_gameProperties.isGameAds == FALSE){
 				//resume bonus state
 				m_hippoObject.SetActiveRecursively(true);
 				m_boardRingObject.SetActiveRecursively(false);
@@ -487,7 +487,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		m_event.data = m_gameProperties.arcadeLevel;
 		m_eventManagerScript.DispatchEvent(m_event);
 
-		if(m_gameProperties.isGameAds == 1)
+		if(m_gameProperties.isGameAds == FALSE)
 		{
 			if (m_timerHandler.IsTimerValid(200)) {
 				m_timerHandler.RemoveTimer(200);
@@ -495,14 +495,14 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 
 			m_timerHandler.SetTimer(200,m_gameProperties.arcadeTime,false);
 		}
-		m_gameProperties.isGameAds = 1;
+		m_gameProperties.isGameAds = FALSE;
 
 		ArcadeGamePropsScript.isInGameAds = false;
 		//Reset back the all Arcade props script variable
 	}
 
 	void ContinueGamePlaying(){
-		if (m_gameProperties.isBonusLevel == 1) {
+		if (m_gameProperties.isBonusLevel == FALSE) {
 			//restore ball velocity
 			for(int x = 1; x <= FINAL_LEVEL-5; x++){
 				GameObject ballTemp = GameObject.FindWithTag("Ball"+x).gameObject;
@@ -567,7 +567,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 				SetBoardMovement();
 			} else {
 				//start a new game
-				if(m_gameProperties.isBonusLevel==0){
+				if(m_gameProperties.isBonusLevel==TRUE){
 					m_hippoObject.SetActiveRecursively(true);
 					m_boardRingObject.SetActiveRecursively(false);
 					SetArcadeGameState(CommonEventDataScript.ArcadeGameState.BonusPlaying);
@@ -647,9 +647,9 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		
 		if (m_timerHandler.IsTimerEnd(300)) {
 			m_timerHandler.RemoveTimer(300);
-			if (m_gameProperties.isBonusLevel == 0) {
+			if (m_gameProperties.isBonusLevel == TRUE) {
 				SetArcadeGameState (CommonEventDataScript.ArcadeGameState.BonusFinished);
-			} else if(m_gameProperties.isBonusLevel == 1){
+			} else if(m_gameProperties.isBonusLevel == FALSE){
 				SetArcadeGameState (CommonEventDataScript.ArcadeGameState.GameResult);
 			}
 			m_isGameStateChange = true;
@@ -705,7 +705,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			//give the player a bonus
 			int t_tempBonusScore = m_gameProperties.bonusScore;
 			//top level - player can bypass the bonus level
-			m_gameProperties.isBonusLevel = 1;
+			m_gameProperties.isBonusLevel = FALSE;
 			PriceManager(t_tempBonusScore);
 
 			m_isGameStateChange = false;
@@ -762,7 +762,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		if (m_isGameStateChange) {
 			//Set up Game objectives for current difficulty
 			
-			if (m_gameProperties.isBonusLevel == 1) {
+			if (m_gameProperties.isBonusLevel == FALSE) {
 				//go to the next level
 				m_currGameProperties = ArcadeGamePropsScript.GetGameProperties(++m_gameProperties.arcadeLevel, m_gameProperties.arcadeStage);
 				//prepare game properties for the next arcade level
@@ -790,7 +790,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 				ScoreboardTextScript.SetTimeText(m_gameProperties.arcadeTimeLimit.ToString("00"));
 				ScoreboardTextScript.SetScoreText("00");
 				ScoreboardTextScript.SetGoalText(m_gameProperties.arcadeReqScore.ToString("00"));
-			}else if (m_gameProperties.isBonusLevel == 0) {
+			}else if (m_gameProperties.isBonusLevel == TRUE) {
 
 
 				m_event.ID = GameEventScript.EVENT_SET_ARCADE_CURRENTLVL;
@@ -812,7 +812,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			//Display Results
 			//goes to bonus level when level is 10
 			if (m_gameProperties.arcadeLevel >= FINAL_LEVEL) {
-				m_gameProperties.isBonusLevel = 0; 
+				m_gameProperties.isBonusLevel = TRUE; 
 			}
 			
 			//sent event data to select channel for the game over screen to ready the data
