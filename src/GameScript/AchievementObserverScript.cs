@@ -43,8 +43,7 @@ public class AchievementObserverScript : MonoBehaviour {
 	private void OnReceive(EventObjectScript p_msg) {
 		switch(p_msg.ID) {	
 			case GameEventScript.EVENT_FEEDBACK_NET_ITEMS:
-				Dictionary<int, int> dict = p_msg.data as Dictionary<int, int>;
-				AcquireAchievements(dict);
+				AcquireAchievements(p_msg.data as Dictionary<int, int>);
 				break;
 			case GameEventScript.EVENT_SET_PRACTICE_GAMESTATE:
 				m_isPracticeMode = true;

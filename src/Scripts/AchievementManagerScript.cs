@@ -56,103 +56,103 @@ public class AchievementManagerScript
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_practice_player);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_descript_played_practice);
         obj.key = ACHIEVEMENT_PLAYED_PRACTICE_MODE;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_happy_hippo);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_descript_happy_hippo);
         obj.key = ACHIEVEMENT_HAPPY_HIPPO;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_triple_bonus);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_descript_triple_bonus);
         obj.key = ACHIEVEMENT_TRIPLE_BONUS;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_bird_balls);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_descript_bird_balls);
         obj.key = ACHIEVEMENT_BIRD_V_BALL;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_bank_open);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_descript_bank_open);
         obj.key = ACHIEVEMENT_BANK_OPEN;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_sad_hippo);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_sad_hippo);
         obj.key = ACHIEVEMENT_SAD_HIPPO;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_perfect_ten);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_perfect_ten);
         obj.key = ACHIEVEMENT_PERFECT_TEN;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_fully_equipped);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_fully_equipped);
         obj.key = ACHIEVEMENT_FULLY_EQUIPPED;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_full_prizes);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_full_prizes);
         obj.key = ACHIEVEMENT_GLITTERING_PRIZES;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_first_buy);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_first_buy);
         obj.key = ACHIEVEMENT_FIRST_BUY;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_unlock_challenge);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_unlock_challenge);
         obj.key = ACHIEVEMENT_CHALLENGE_ACCEPTED;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_challenge_done);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_challenge_done);
         obj.key = ACHIEVEMENT_CHALLENGE_COMPLETED;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_stage_one);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_stage_one);
         obj.key = ACHIEVEMENT_PLAYED_STAGE_1;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_stage_two);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_stage_two);
         obj.key = ACHIEVEMENT_PLAYED_STAGE_2;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_stage_three);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_stage_three);
         obj.key = ACHIEVEMENT_PLAYED_STAGE_3;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_first_ball);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_first_ball);
         obj.key = ACHIEVEMENT_GOT_A_NEW_BALL;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
 
         obj = new AchievementObjectScript();
         obj.title = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_title_first_court);
         obj.description = (string)EvtarelExt.Localization.GetValue(EvtarelExtValues.id.achievement_desc_first_court);
         obj.key = ACHIEVEMENT_GOT_A_NEW_THEME;
-        m_achievements.Add(obj.key, (object)obj);
+        m_achievements.Add(obj.key, obj);
     }
 
     public static void SetUnlocked(string p_achievement)

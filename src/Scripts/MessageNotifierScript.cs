@@ -94,7 +94,7 @@ public class MessageNotifierScript : MonoBehaviour
 		{
 			m_isChanged = false;
 			
-			float l_msgLength = m_notificationMessage.Length;
+			int l_msgLength = m_notificationMessage.Length;
 			m_notificationHeight = 30 * m_normRatioY;
 			
 			if(l_msgLength > 30)
@@ -105,7 +105,7 @@ public class MessageNotifierScript : MonoBehaviour
 			}
 			else
 			{
-				m_notificationWidth = ((int)l_msgLength * 7) + (20 * m_normRatioX);
+				m_notificationWidth = (l_msgLength * 7) + (20 * m_normRatioX);
 				m_vectorPosition.y = m_notificationHeight * 3;
 			}
 		}

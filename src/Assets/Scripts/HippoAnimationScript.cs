@@ -18,7 +18,7 @@ public class HippoAnimationScript : MonoBehaviour {
 	    float intT = t%20;
     	
 	    if (intT < 1 && t > m_savedTime) {
-	        int intSpeed = (int) Random.Range(100,300);
+	        int intSpeed = Random.Range(100,300);
 	        float  speed = intSpeed * 0.01f;
 	        
 	        	    foreach (AnimationState state in GetComponent(typeof(Animation)) as Animation) {

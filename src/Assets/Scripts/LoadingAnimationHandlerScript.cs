@@ -41,9 +41,7 @@ public class LoadingAnimationHandlerScript : MonoBehaviour {
 			m_timerflag 	+= Time.deltaTime;
 			if (m_timerflag >= 3f)
 			{
-				GameObject	m_guiPrefab;
-				m_guiPrefab = new GameObject("Basketball GUI", new System.Type[]{typeof(GuiScript)});
-				DontDestroyOnLoad(m_guiPrefab);
+				DontDestroyOnLoad(new GameObject("Basketball GUI", new System.Type[]{typeof(GuiScript)}));
 				
 				m_timerflag	=	0.0f;
 				m_doPause	=	false;

@@ -35,7 +35,7 @@ namespace BBGuiExtensions
 				if(m_itemSelection == null)
 				{
 					m_itemSelection = ItemManagerScript.GetUnBougthItems();
-					pickOne = (int)Random.Range(0, m_itemSelection.Count);
+					pickOne = Random.Range(0, m_itemSelection.Count);
 					
 					m_item = ((ItemObjectScript)m_itemSelection[pickOne]).ID;
 				}

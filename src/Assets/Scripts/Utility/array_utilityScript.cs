@@ -56,7 +56,7 @@ public struct BBRect : IEnumerator, IEnumerable
 
     public IEnumerator GetEnumerator()
     {
-        return (IEnumerator)this;
+        return this;
     }
 
     public bool MoveNext()

@@ -38,9 +38,7 @@ public class RunningLightScript : MonoBehaviour {
 	}
 	
 	void OnEnable() {
-		var instance = ScoreboardScript.GetInstance();
-		
-		m_lightArray 	= instance.lightsArray;
+		m_lightArray 	= ScoreboardScript.GetInstance().lightsArray;
 		
 		this.m_iterator = this.m_lightIndex = 0;
 	}
