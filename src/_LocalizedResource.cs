@@ -140,7 +140,7 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 	{
 		if (Application.isEditor)
 		{
-			this.m_curLang = (Languages)Enum.Parse(typeof(Languages), Languages.EN.ToString());
+			this.m_curLang = Languages.EN;
 			return;
 		}
 		string _sLang = null;
@@ -163,7 +163,7 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 		catch (Exception)
 		{
 			//Chinese of another country than the mainland's
-			this.m_curLang = (Languages)Enum.Parse(typeof(Languages), _sLang.StartsWith("zh") ? Languages.ZH.ToString() : Languages.EN.ToString());
+			this.m_curLang = _sLang.StartsWith("zh") ? Languages.ZH : Languages.EN;
 		}
 	}
 
@@ -179,12 +179,12 @@ public partial class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResourc
 
 	public string encode(string p_str)
 	{
-		TextAsset _loadedTips = Resources.Load(RESOURCE_PATH + this.m_curLang + "/charmap") as TextAsset;
-		if (_loadedTips == null)
+		TextAsset _charmap = Resources.Load(RESOURCE_PATH + this.m_curLang + "/charmap") as TextAsset;
+		if (_charmap == null)
 			return p_str;
 		
 		Dictionary<int, int> _chrMap = new Dictionary<int, int>();
-		string[] _split = _loadedTips.text.Split(',');
+		string[] _split = _charmap.text.Split(',');
 		
 		for (int i = 0; i < _split.Length - 1; ++i)
 		{

@@ -101,11 +101,11 @@ public class HighScoreManagerScript : MonoBehaviour {
 	//global high scores
 	
 	public static void RequestGlobalScores() {
-		EventManagerScript		ae	=	EventManagerScript.GetInstance();
-		EventObjectScript		aef	=	new EventObjectScript();
+		EventManagerScript		eventManager	=	EventManagerScript.GetInstance();
+		EventObjectScript		eventObject	=	new EventObjectScript();
 		
-		aef.ID	=	GameEventScript.EVENT_DOWNLOAD_GLOBAL_SCORES;
-		ae.DispatchEvent(aef);
+		eventObject.ID	=	GameEventScript.EVENT_DOWNLOAD_GLOBAL_SCORES;
+		eventManager.DispatchEvent(eventObject);
 		
 		globalScoresLoaded	=	false;
 	}

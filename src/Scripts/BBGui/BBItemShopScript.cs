@@ -69,12 +69,12 @@ namespace BBGuiExtensions
                         break;
                         case 1:
                             GUI.BeginGroup(p_gs.bbRects[ARect.GOODS_EQUIP]);//court sub category
-                            int totBaloncestos = ItemListScript.buyableCourtIDArray.Length;
+                            int totCourts = ItemListScript.buyableCourtIDArray.Length;
                             int k = 0;
 
                             foreach(Rect rect in p_gs.gEqpItmRects)
                             {
-                                if(totBaloncestos > k + 4*p_gs.NavShopCourt){
+                                if(totCourts > k + 4*p_gs.NavShopCourt){
                                     int courtNo = ItemListScript.buyableCourtIDArray[k + 4*p_gs.NavShopCourt];
 
                                     ItemObjectScript item
@@ -231,7 +231,7 @@ namespace BBGuiExtensions
             if(GUI.Button(p_gs.bbRects[ARect.EAR_BTN_SML_01], "", "BackBtn")){
                 if(!ArcadeGamePropsScript.isInGameAds)
                     p_gs.CurrentState = A.State.Entry;
-                p_gs.DispatchEvent((System.Object)T.GuiEventMainMenuData.BackFromGoodies);
+                p_gs.DispatchEvent(T.GuiEventMainMenuData.BackFromGoodies);
                 ItemManagerScript.SyncItems();
             }
         }

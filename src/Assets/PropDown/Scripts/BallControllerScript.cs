@@ -66,9 +66,9 @@ public class BallControllerScript : MonoBehaviour {
 					|| m_raycastHit.transform.gameObject.layer == ALL_BALL_LAYER) {
 					setPosition(touch);
 					s_strCurrentBall		= m_raycastHit.collider.transform.name;
-					GameObject 	p_ballTest 	= GameObject.Find(s_strCurrentBall);
-					p_ballTest.rigidbody.isKinematic 	= true;
-					p_ballTest.layer		= SELECTED_BALL_LAYER;
+					GameObject 	ball 	= GameObject.Find(s_strCurrentBall);
+					ball.rigidbody.isKinematic 	= true;
+					ball.layer		= SELECTED_BALL_LAYER;
 					Physics.IgnoreLayerCollision(SELECTED_BALL_LAYER, ALL_BALL_LAYER);
 					m_isBallReady = true;
 					

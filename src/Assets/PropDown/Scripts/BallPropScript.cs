@@ -33,26 +33,26 @@ public class BallPropScript : MonoBehaviour {
 		m_eventManagerScript = EventManagerScript.GetInstance();
 		m_eventManagerScript.AddEventListener(new EventHandler(EventHandlerMethod));
 		
-		EventObjectScript p_eventObject = new EventObjectScript();
+		EventObjectScript eventObject = new EventObjectScript();
 		switch (ballNumber) {
 			case 1:
-				p_eventObject.ID = GameEventScript.EVENT_BALL1_INITIALIZED;
+				eventObject.ID = GameEventScript.EVENT_BALL1_INITIALIZED;
 				break;
 			case 2:
-				p_eventObject.ID = GameEventScript.EVENT_BALL2_INITIALIZED;
+				eventObject.ID = GameEventScript.EVENT_BALL2_INITIALIZED;
 				break;
 			case 3:
-				p_eventObject.ID = GameEventScript.EVENT_BALL3_INITIALIZED;
+				eventObject.ID = GameEventScript.EVENT_BALL3_INITIALIZED;
 				break;
 			case 4:
-				p_eventObject.ID = GameEventScript.EVENT_BALL4_INITIALIZED;
+				eventObject.ID = GameEventScript.EVENT_BALL4_INITIALIZED;
 				break;
 			case 5:
-				p_eventObject.ID = GameEventScript.EVENT_BALL5_INITIALIZED;
+				eventObject.ID = GameEventScript.EVENT_BALL5_INITIALIZED;
 				break;
 		}
-		p_eventObject.data = this.transform;
-		m_eventManagerScript.DispatchEvent(p_eventObject);
+		eventObject.data = this.transform;
+		m_eventManagerScript.DispatchEvent(eventObject);
 	}
 	
 	private void EventHandlerMethod(EventObjectScript 	p_eventData) {

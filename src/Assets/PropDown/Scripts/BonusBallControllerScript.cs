@@ -21,7 +21,7 @@ public class BonusBallControllerScript : MonoBehaviour {
 	
 	private bool 						m_isBallReady;
 	
-	private string s_strCurrentBall;
+	private string m_strCurrentBall;
 	
 	private float						m_normRatioX;
 	private float						m_normRatioY;
@@ -60,18 +60,18 @@ public class BonusBallControllerScript : MonoBehaviour {
 					ball.rigidbody.isKinematic 		= true;
 					Physics.IgnoreLayerCollision(SELECTED_BALL_LAYER, ALL_BALL_LAYER);
 					setPosition(touch);
-					s_strCurrentBall				= hit.collider.transform.name;
+					m_strCurrentBall				= hit.collider.transform.name;
 					m_isBallReady 					= true;
 				}
 			}
 			m_upVelocity 			-= 0.005f;
 			m_lastTouchPosX 		= touch.position.x * m_normRatioX;
 			m_lastTouchPosY 		= touch.position.y * m_normRatioY;
-		} else if (Input.touchCount == 0 && m_isBallReady && s_strCurrentBall.Length > 0) {
-			(GameObject.Find(s_strCurrentBall).transform).rigidbody.isKinematic 	= false;
-			addForce(GameObject.Find(s_strCurrentBall).transform);
+		} else if (Input.touchCount == 0 && m_isBallReady && m_strCurrentBall.Length > 0) {
+			(GameObject.Find(m_strCurrentBall).transform).rigidbody.isKinematic 	= false;
+			addForce(GameObject.Find(m_strCurrentBall).transform);
 			m_upVelocity 										= MAX_UP_VELOCITY;
-			s_strCurrentBall									= string.Empty;
+			m_strCurrentBall									= string.Empty;
 			m_isBallReady 										= false;
 		}
 	}

@@ -16,9 +16,9 @@ public class EventManagerScript : MonoBehaviour {
 	
 	public static EventManagerScript GetInstance() {
 		if (s_instance == null) {
-			GameObject 		p_gameObj 	= new GameObject("Event Manager");
-			p_gameObj.AddComponent<EventManagerScript>();
-			DontDestroyOnLoad(p_gameObj);
+			GameObject 		gameObj 	= new GameObject("Event Manager");
+			gameObj.AddComponent<EventManagerScript>();
+			DontDestroyOnLoad(gameObj);
 		}
 		
 		return s_instance;

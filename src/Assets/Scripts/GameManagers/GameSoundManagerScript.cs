@@ -329,8 +329,7 @@ public class GameSoundManagerScript : MonoBehaviour
 			
 			break;
 		case GameEventScript.EVENT_SET_ARCADE_GAMESTATE:
-			CommonEventDataScript.ArcadeGameState p_data = (CommonEventDataScript.ArcadeGameState)((int)p_msg.data);			
-			ParseEvents( p_data );
+			ParseEvents( (CommonEventDataScript.ArcadeGameState)((int)p_msg.data) );
 			break;
 		case GameEventScript.EVENT_ACTIVATE_POWERUP:
 			
@@ -368,9 +367,9 @@ public class GameSoundManagerScript : MonoBehaviour
 				//stop all power up sounds
 				m_powerSound.Stop();
 				
-				ArcadeDataManager.PowerUpsProperties p_data2 = ArcadeDataManager.RestorePowerUpData();
+				ArcadeDataManager.PowerUpsProperties powerUpProps = ArcadeDataManager.RestorePowerUpData();
 				
-				if(p_data2.isPowerInitFinish != 0)
+				if(powerUpProps.isPowerInitFinish != 0)
 				{
 					playOnce = true;
 					PlayPowerupUsedSound();

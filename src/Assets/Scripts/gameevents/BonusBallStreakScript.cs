@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class BonusBallStreakScript : MonoBehaviour {
 	private bool m_frontWallHit;
-	private bool m_missedShot;
+	private bool m_shotCounted;
 	
 	private EventManagerScript m_ems;
 	private EventObjectScript m_msg;
@@ -17,7 +17,7 @@ public class BonusBallStreakScript : MonoBehaviour {
 		this.m_msg = new EventObjectScript();
 		
 		this.m_frontWallHit = false;
-		this.m_missedShot 	= false;
+		this.m_shotCounted 	= false;
 	}
 	
 	void OnTriggerEnter(Collider p_collider) {
@@ -28,10 +28,10 @@ public class BonusBallStreakScript : MonoBehaviour {
 			if(!this.m_frontWallHit) {
 				this.m_frontWallHit 	= true;
 			} else {
-				if(!this.m_missedShot) {
+				if(!this.m_shotCounted) {
 					this.m_msg.ID 		= GameEventScript.EVENT_BONUS_MODE_MISSED_STREAK;
 					this.m_ems.DispatchEvent(this.m_msg);
-					this.m_missedShot 	= true;
+					this.m_shotCounted 	= true;
 				}
 			}
 
@@ -40,18 +40,18 @@ public class BonusBallStreakScript : MonoBehaviour {
 		case "HippoLeftWall":
 		case "HippoRightWall":
 		case "FloorCollider" :
-			if(this.m_frontWallHit && !this.m_missedShot) {
+			if(this.m_frontWallHit && !this.m_shotCounted) {
 				this.m_msg.ID 			= GameEventScript.EVENT_BONUS_MODE_MISSED_STREAK;
 				this.m_ems.DispatchEvent(this.m_msg);
-				this.m_missedShot 		= true;
+				this.m_shotCounted 		= true;
 			}
 			
 			break;
 		case "HippoMouth":
-			if(this.m_frontWallHit && !this.m_missedShot) {
+			if(this.m_frontWallHit && !this.m_shotCounted) {
 				this.m_msg.ID 			= GameEventScript.EVENT_BONUS_MODE_STREAK;
 				this.m_ems.DispatchEvent(this.m_msg);
-				this.m_missedShot 		= true;
+				this.m_shotCounted 		= true;
 			}
 			
 			break;

@@ -7,7 +7,7 @@ using UnityEngine;
 public class BonusStreakTriggerScript : MonoBehaviour {
 	private int m_streak;
 	
-	private bool m_tempBool;
+	private bool m_bonusScored;
 	
 	private EventManagerScript m_ems;
 	private EventObjectScript m_msg;
@@ -63,7 +63,7 @@ public class BonusStreakTriggerScript : MonoBehaviour {
 		m_msg = new EventObjectScript();
 		
 		m_streak = 0;
-		m_tempBool = false;
+		m_bonusScored = false;
 	}
 
 	void ConsecutiveReceiver(EventObjectScript p_data) {
@@ -85,7 +85,7 @@ public class BonusStreakTriggerScript : MonoBehaviour {
 			ParseEvents(data);
 			break;
 		case GameEventScript.EVENT_ARCADE_ADDBONUSSCORE:
-			this.m_tempBool = true;
+			this.m_bonusScored = true;
 			break;
 		default:
 			break;
@@ -96,7 +96,7 @@ public class BonusStreakTriggerScript : MonoBehaviour {
 		switch(p_data) {
 		case CommonEventDataScript.ArcadeGameState.BonusFinished:
 			// if player did not make a single shot, pass an event to player...
-			if(!this.m_tempBool) {
+			if(!this.m_bonusScored) {
 				m_msg.ID = GameEventScript.EVENT_ACHIEVEMENT_BONUS_MODE_MISSED_ALL_SHOTS;
 				m_ems.DispatchEvent(m_msg);
 			}

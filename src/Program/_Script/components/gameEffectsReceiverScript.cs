@@ -99,10 +99,10 @@ public class GameEffectsReceiverScript : MonoBehaviour
                     GameEffectsReceiverScript.scriptUse = PlayerPrefs.GetInt(BOARD_MOVING);
                     if(GameEffectsReceiverScript.scriptUse != -1)
                     {
-                        GameEffectsReceiverScript.EnableBoardMovementScript(true);
+                        GameEffectsReceiverScript.DisableBoardMovementScript(true);
                     }
                     GameObject theOneWithTeleScript = GameObject.Find(ballWithTeleName);
-                    TeleportBallScript teleBallScript = theOneWithTeleScript.AddComponent<TeleportBallScript>() as TeleportBallScript;
+                    TeleportBallScript teleBallScript = theOneWithTeleScript.AddComponent<TeleportBallScript>();
                     teleBallScript.ContinueFromSave();
                     m_ballWithTeleScript = theOneWithTeleScript.transform;
                     m_powerupActive = false;
@@ -201,12 +201,10 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 m_ballEmpowered = (int)p_eventObject.data;             
                 break;
             case GameEventScript.EVENT_ACTIVATE_POWERUP:
-                CommonEventDataScript.PowerUpList pData = (CommonEventDataScript.PowerUpList)((int)p_eventObject.data);
-                PowerupEvents(pData, true);
+                PowerupEvents((CommonEventDataScript.PowerUpList)((int)p_eventObject.data), true);
                 break;
             case GameEventScript.EVENT_ENABLE_POWERUP:
-                CommonEventDataScript.PowerUpList plist = (CommonEventDataScript.PowerUpList)((int)p_eventObject.data);
-                PowerupEvents(plist, false);
+                PowerupEvents((CommonEventDataScript.PowerUpList)((int)p_eventObject.data), false);
                 break;
             case GameEventScript.EVENT_REMOVE_POWERUP:
                 m_powerupActive = false;
@@ -215,7 +213,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 break;
             case GameEventScript.EVENT_POWERUP_EXPIRED:
                 transferVariable = m_balls[m_ballEmpowered - 1].transform;
-                Destroy(iconHolder as GameObject);
+                Destroy(iconHolder);
                 Destroy(m_iconScript);
                 m_ballEmpowered = 0;
                 break;
@@ -276,8 +274,8 @@ public class GameEffectsReceiverScript : MonoBehaviour
                 m_bonusMode = true;
                 GameEffectsScript.ScoreboardControl(GameEffectsScript.SCOREBOARD_PATTERN_RUNNINGAROUND);
                 ControlEffectsGroup(false, false, false, false);
-                GameObject BearTrigger = GameObject.Find("Hippo");
-                if (BearTrigger.GetComponent<BonusStreakTriggerScript>() == null) BearTrigger.AddComponent<BonusStreakTriggerScript>();
+                GameObject hippo = GameObject.Find("Hippo");
+                if (hippo.GetComponent<BonusStreakTriggerScript>() == null) hippo.AddComponent<BonusStreakTriggerScript>();
                 break;
             case CommonEventDataScript.ArcadeGameState.BonusFinished:
                 m_bonusMode = false;
@@ -303,7 +301,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
         if (p_activate)
         {
             transferVariable = m_balls[m_ballEmpowered - 1].transform;
-            Destroy(iconHolder as GameObject);
+            Destroy(iconHolder);
             Destroy(m_iconScript);
             switch (p_data)
             {
@@ -509,7 +507,7 @@ public class GameEffectsReceiverScript : MonoBehaviour
 
     private void ClearPowerups()
     {
-        Destroy(GameEffectsReceiverScript.iconHolder as GameObject);
+        Destroy(GameEffectsReceiverScript.iconHolder);
         Destroy(m_iconScript);
         m_ballEmpowered = 0;
         if (m_smallBallActive)
@@ -530,9 +528,9 @@ public class GameEffectsReceiverScript : MonoBehaviour
         scriptUse = -1;
     }
 
-    public static void EnableBoardMovementScript(bool p_enabled)
+    public static void DisableBoardMovementScript(bool p_disabled)
     {
-        if (p_enabled)
+        if (p_disabled)
         {
             GameObject boardObject = GameObject.Find("RingBoardHolder");
             if (boardObject != null)

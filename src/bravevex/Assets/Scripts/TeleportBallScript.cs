@@ -82,7 +82,7 @@ public class TeleportBallScript : MonoBehaviour
 
             if (m_counter == powerUpLimit)
             {
-                GameEffectsReceiverScript.EnableBoardMovementScript(false);
+                GameEffectsReceiverScript.DisableBoardMovementScript(false);
 
                 Destroy(m_ballSpawn.gameObject);
 

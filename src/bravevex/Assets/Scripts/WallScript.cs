@@ -13,7 +13,7 @@ public class WallScript : MonoBehaviour
         
         if (colliderName.Contains("Ball"))
         {
-            GameEffectsReceiverScript.EnableBoardMovementScript(true);
+            GameEffectsReceiverScript.DisableBoardMovementScript(true);
 
             p_collider.gameObject.AddComponent<TeleportBallScript>();
 

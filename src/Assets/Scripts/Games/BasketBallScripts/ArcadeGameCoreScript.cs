@@ -229,7 +229,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 						Destroy(GameObject.Find("Basketball GUI"));
 
 						Application.LoadLevelAsync("MainMenuScene");
-					}else if (m_adsType == FINAL_LEVEL) {
+					}else if (m_adsType == 10) {
 						SetArcadeGameState(CommonEventDataScript.ArcadeGameState.GameObjectives);
 						m_isGameStateChange = true;
 					}
@@ -365,12 +365,12 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			if (m_bonusBallCount < BONUSBALL_MAX_COUNT ) {
 				int tempRan = Random.Range(880,990);
 
-				float tempker = tempRan*0.01f;
+				float tempPosX = tempRan*0.01f;
 				
 				//Create a balls for arcade mode
 				GameObject newObject = (GameObject)Instantiate(Resources.Load("prefabs/BonusBallPrefab"));
 				Vector3 ballSpawnPos = GameObject.Find("BallSpawnPt").transform.position;
-				newObject.transform.position = new Vector3(tempker,ballSpawnPos.y,ballSpawnPos.z);
+				newObject.transform.position = new Vector3(tempPosX,ballSpawnPos.y,ballSpawnPos.z);
 					
 				//indexing the bonus ball
 				m_Index +=1;
@@ -410,7 +410,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		if (m_gameProperties.isGameAds == FALSE) {
             if (m_gameProperties.isBonusLevel == FALSE){
 				//save ball 
-				for(int x = 1; x <= FINAL_LEVEL-5; x++){
+				for(int x = 1; x <= 5; x++){
 					GameObject g_tempBall = GameObject.FindWithTag("Ball"+x).gameObject;
 					m_gameProperties.ballPosition[x] = g_tempBall.transform.position;
 					m_gameProperties.ballVelocity[x] = g_tempBall.transform.rigidbody.velocity;
@@ -439,7 +439,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			if (m_gameProperties.isGameAds == FALSE) {
 			CreateArcadeBalls();
 			((BallControllerScript)GameObject.FindWithTag("ArcadeBalls").GetComponent(typeof(BallControllerScript))).enabled = false;
-			for(int x = 1; x <= FINAL_LEVEL-5; x++){
+			for(int x = 1; x <= 5; x++){
 				GameObject g_tempBall = GameObject.FindWithTag("Ball"+x).gameObject;
 				g_tempBall.transform.position = m_gameProperties.ballPosition[x];
 				g_tempBall.transform.rigidbody.isKinematic = true;
@@ -504,14 +504,13 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 	void ContinueGamePlaying(){
 		if (m_gameProperties.isBonusLevel == FALSE) {
 			//restore ball velocity
-			for(int x = 1; x <= FINAL_LEVEL-5; x++){
+			for(int x = 1; x <= 5; x++){
 				GameObject ballTemp = GameObject.FindWithTag("Ball"+x).gameObject;
 				ballTemp.transform.rigidbody.isKinematic = false;
 				ballTemp.transform.rigidbody.velocity = m_gameProperties.ballVelocity[x];
 				}
 			SetArcadeGameState(CommonEventDataScript.ArcadeGameState.Playing);
-			GameObject p_arcadeBalls = GameObject.FindWithTag("ArcadeBalls");
-			((BallControllerScript)p_arcadeBalls.GetComponent(typeof(BallControllerScript))).enabled = true;
+			((BallControllerScript)GameObject.FindWithTag("ArcadeBalls").GetComponent(typeof(BallControllerScript))).enabled = true;
 		} else {
 				SetArcadeGameState(CommonEventDataScript.ArcadeGameState.BonusPlaying);
 		}
@@ -530,7 +529,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 		int R_num = 0;
 		if(Random.Range(1, 11) < 5)
 		{
-			R_num = FINAL_LEVEL;
+			R_num = 10;
 		}
 		else
 		{	
@@ -670,8 +669,7 @@ public class ArcadeGameCoreScript : MonoBehaviour {
 			//Create a new set of bonus balls, unless resumed from a pause
 			if (!GameObject.Find("BonusBallHolder")) {
 			GameObject newObject = (GameObject)Instantiate(Resources.Load("prefabs/BonusBallHolderPrefab"));
-			Vector3 BonusBallPos = GameObject.Find("BallSpawnPt").transform.position;
-			newObject.transform.position = BonusBallPos;
+			newObject.transform.position = GameObject.Find("BallSpawnPt").transform.position;
 			newObject.transform.parent = GameObject.FindWithTag("BonusHippo").transform;
 			newObject.name = "BonusBallHolder";
 			

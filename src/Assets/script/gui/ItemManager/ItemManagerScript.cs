@@ -487,33 +487,33 @@ public class ItemManagerScript : MonoBehaviour
 
     public static int RandomlyUnlockChallengeItem()
     {
-        ArrayList t_itemIDArray = new ArrayList();
+        ArrayList t_itemArray = new ArrayList();
         ItemObjectScript t_itemToUnlock = null;
         int t_unlockedItemType = 0;
 
         if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_GREEN_ARMY_BALL].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_GREEN_ARMY_BALL]);
+            t_itemArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_GREEN_ARMY_BALL]);
         }
         if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_SUNFLOWER_BALL].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_SUNFLOWER_BALL]);
+            t_itemArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_SUNFLOWER_BALL]);
         }
         if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_MILITARY_COURT].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_MILITARY_COURT]);
+            t_itemArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_MILITARY_COURT]);
         }
         if (!ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_FLORAL_COURT].isUnlocked)
         {
-            t_itemIDArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_FLORAL_COURT]);
+            t_itemArray.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_FLORAL_COURT]);
         }
 
         System.Random t_random = new System.Random();
-        int t_rand = t_random.Next(0, t_itemIDArray.Count);
+        int t_rand = t_random.Next(0, t_itemArray.Count);
 
-        if (t_itemIDArray.Count > 0)
+        if (t_itemArray.Count > 0)
         {
-            t_itemToUnlock = t_itemIDArray[t_rand] as ItemObjectScript;
+            t_itemToUnlock = t_itemArray[t_rand] as ItemObjectScript;
             UnlockItem(t_itemToUnlock.ID);
             t_unlockedItemType = t_itemToUnlock.itemType;
         }
@@ -619,34 +619,33 @@ public class ItemManagerScript : MonoBehaviour
         return t_containerArray;
     }
 
-    public static void AddPowerUpLevel(int p_powerUpName)
+    public static void AddPowerUpLevel(int p_powerUpID)
     {
-        switch (ItemListScript.virtualItemsCollection[p_powerUpName].quantity)
+        switch (ItemListScript.virtualItemsCollection[p_powerUpID].quantity)
         {
             case 1:
                 if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity >= 2000)
                 {
-                    ItemListScript.virtualItemsCollection[p_powerUpName].quantity = 2;
-                    ItemListScript.virtualItemsCollection[p_powerUpName].price = 5000;
+                    ItemListScript.virtualItemsCollection[p_powerUpID].quantity = 2;
+                    ItemListScript.virtualItemsCollection[p_powerUpID].price = 5000;
 
-                    int t_tempQuantity = ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity - 2000;
-                    ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity = t_tempQuantity;
+                    ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity -= 2000;
 
                     m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
-                    ArrayList t_argsClover = new ArrayList();
-                    t_argsClover.Add(ItemListScript.ITEM_ID_TICKETS);
-                    t_argsClover.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
-                    m_eventDispatcher.data = t_argsClover;
+                    ArrayList t_ticketArgs = new ArrayList();
+                    t_ticketArgs.Add(ItemListScript.ITEM_ID_TICKETS);
+                    t_ticketArgs.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
+                    m_eventDispatcher.data = t_ticketArgs;
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
                     m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
                     ArrayList t_args = new ArrayList();
-                    t_args.Add(p_powerUpName);
-                    t_args.Add(ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
+                    t_args.Add(p_powerUpID);
+                    t_args.Add(ItemListScript.virtualItemsCollection[p_powerUpID].quantity);
                     m_eventDispatcher.data = t_args;
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
-                    PlayerPrefs.SetInt(p_powerUpName.ToString(), ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
+                    PlayerPrefs.SetInt(p_powerUpID.ToString(), ItemListScript.virtualItemsCollection[p_powerUpID].quantity);
                     PlayerPrefs.SetInt(ItemListScript.ITEM_ID_TICKETS.ToString(), ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
                     PlayerPrefs.Save();
                 }
@@ -659,27 +658,26 @@ public class ItemManagerScript : MonoBehaviour
             case 2:
                 if (ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity >= 5000)
                 {
-                    ItemListScript.virtualItemsCollection[p_powerUpName].quantity = 3;
-                    ItemListScript.virtualItemsCollection[p_powerUpName].price = 0;
+                    ItemListScript.virtualItemsCollection[p_powerUpID].quantity = 3;
+                    ItemListScript.virtualItemsCollection[p_powerUpID].price = 0;
 
-                    int t_tempQuantity = ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity - 5000;
-                    ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity = t_tempQuantity;
+                    ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity -= 5000;
 
                     m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
-                    ArrayList t_argsClover = new ArrayList();
-                    t_argsClover.Add(ItemListScript.ITEM_ID_TICKETS);
-                    t_argsClover.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
-                    m_eventDispatcher.data = t_argsClover;
+                    ArrayList t_ticketArgs = new ArrayList();
+                    t_ticketArgs.Add(ItemListScript.ITEM_ID_TICKETS);
+                    t_ticketArgs.Add(ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
+                    m_eventDispatcher.data = t_ticketArgs;
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
                     m_eventDispatcher.ID = GameEventScript.EVENT_SEND_ITEMS;
                     ArrayList t_args = new ArrayList();
-                    t_args.Add(p_powerUpName);
-                    t_args.Add(ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
+                    t_args.Add(p_powerUpID);
+                    t_args.Add(ItemListScript.virtualItemsCollection[p_powerUpID].quantity);
                     m_eventDispatcher.data = t_args;
                     m_eventInstance.DispatchEvent(m_eventDispatcher);
 
-                    PlayerPrefs.SetInt(p_powerUpName.ToString(), ItemListScript.virtualItemsCollection[p_powerUpName].quantity);
+                    PlayerPrefs.SetInt(p_powerUpID.ToString(), ItemListScript.virtualItemsCollection[p_powerUpID].quantity);
                     PlayerPrefs.SetInt(ItemListScript.ITEM_ID_TICKETS.ToString(), ItemListScript.virtualItemsCollection[ItemListScript.ITEM_ID_TICKETS].quantity);
                     PlayerPrefs.Save();
                 }
