@@ -22,14 +22,12 @@ public class EvtarelSaveAdsManagerScript
     
     public static MainProperties RestoreEvtarelApp()
     {
-        MainProperties? properties = new MainProperties()
+        return new MainProperties()
                                         {
                                             isLaunch = PlayerPrefs.GetInt(APP_SAVE_STAR_PLAYER_LAUNCH_ID),
                                             rankingCounter = PlayerPrefs.GetInt(APP_SAVE_STAR_PLAYER_ID),
                                             isFreeApp = PlayerPrefs.GetInt(APP_SAVE_FREE_APP_ID),
                                         };
-
-        return (MainProperties)properties;
     }
 
     public static void ClearAllEvtarelAdsData()

@@ -49,7 +49,7 @@ public class MainCoreScript : MonoBehaviour
     private void InitEvtarelAds()
     {
         m_evtarelAppProps.isLaunch = FALSE;
-        m_evtarelAppProps.rankingCounter = FALSE;
+        m_evtarelAppProps.rankingCounter = 0;
         m_evtarelAppProps.isFreeApp = FALSE;
     }
 
@@ -148,19 +148,19 @@ public class MainCoreScript : MonoBehaviour
 
     private void EnsureEssentialsLoaded()
     {
-        GameObject m_eventManagerClone = GameObject.Find("Event Manager");
-        GameObject m_mainGuiClone = GameObject.Find("Basketball GUI"); 
+        GameObject eventManagerObject = GameObject.Find("Event Manager");
+        GameObject mainGuiObject = GameObject.Find("Basketball GUI"); 
 
-        if (m_eventManagerClone == null)
+        if (eventManagerObject == null)
         {
-            m_eventManagerClone = new GameObject("Event Manager", typeof(EventManagerScript));
-            DontDestroyOnLoad(m_eventManagerClone);
+            eventManagerObject = new GameObject("Event Manager", typeof(EventManagerScript));
+            DontDestroyOnLoad(eventManagerObject);
         }
 
-        if (m_mainGuiClone == null)
+        if (mainGuiObject == null)
         {
-            m_mainGuiClone = new GameObject("Basketball GUI", typeof(GuiScript));
-            DontDestroyOnLoad(m_mainGuiClone);
+            mainGuiObject = new GameObject("Basketball GUI", typeof(GuiScript));
+            DontDestroyOnLoad(mainGuiObject);
         }
     }
 
@@ -170,7 +170,7 @@ public class MainCoreScript : MonoBehaviour
         {
             DispatchFreeApp();
 
-            m_evtarelAppProps.isFreeApp = 1;
+            m_evtarelAppProps.isFreeApp = TRUE;
             EvtarelSaveAdsManagerScript.SaveEvtarelApp(m_evtarelAppProps);
         }
     }

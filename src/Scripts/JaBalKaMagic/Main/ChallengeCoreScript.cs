@@ -202,7 +202,7 @@ public class ChallengeCoreScript : MonoBehaviour
 			}else{
 				m_event.ID = GameEventScript.EVENT_CHALLENGE_MODE_COMPLETED;
 				m_eventManagerScript.DispatchEvent(m_event);
-				currStackNum = 0;
+				currStackNum = STACK1;
 				m_currentGameState = CommonEventDataScript.ChallengeGameState.StackSelection;
 				m_isGameStateChange = true;
 			}

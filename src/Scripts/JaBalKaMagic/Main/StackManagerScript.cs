@@ -84,7 +84,7 @@ public class StackManagerScript : MonoBehaviour {
 	}
 
 	private void InitializeDefault(){
-		m_currentStackNum = 0;
+		m_currentStackNum = STACK1;
 		m_currScore = 0;
 		m_bankShotCtr = 0;
 		m_ringLessCtr = 0;
@@ -97,25 +97,25 @@ public class StackManagerScript : MonoBehaviour {
 		m_stack =  new CommonEventDataScript.StackStruct[]{
 			new CommonEventDataScript.StackStruct(){
 				totalChallenges = STACK1_MAX_CHALLENGE, 
-				totalFinish = (int)PlayerPrefs.GetInt(S1_TOTAL_FINISHED),
+				totalFinish = PlayerPrefs.GetInt(S1_TOTAL_FINISHED),
 				challengeStatus = new Dictionary<string, bool>()
 			},
 				new CommonEventDataScript.StackStruct(){
 				stackNum = STACK2, 
 				totalChallenges = STACK2_MAX_CHALLENGE, 
-				totalFinish = (int)PlayerPrefs.GetInt(S2_TOTAL_FINISHED),
+				totalFinish = PlayerPrefs.GetInt(S2_TOTAL_FINISHED),
 				challengeStatus = new Dictionary<string, bool>()
 			},
 				new CommonEventDataScript.StackStruct(){
 				stackNum = STACK3, 
 				totalChallenges = STACK3_MAX_CHALLENGE, 
-				totalFinish = (int)PlayerPrefs.GetInt(S3_TOTAL_FINISHED), 
+				totalFinish = PlayerPrefs.GetInt(S3_TOTAL_FINISHED), 
 				challengeStatus = new Dictionary<string, bool>()
 			},
 				new CommonEventDataScript.StackStruct(){
 				stackNum = STACK4, 
 				totalChallenges = STACK4_MAX_CHALLENGE, 
-				totalFinish = (int)PlayerPrefs.GetInt(S4_TOTAL_FINISHED), 
+				totalFinish = PlayerPrefs.GetInt(S4_TOTAL_FINISHED), 
 				challengeStatus = new Dictionary<string, bool>()
 			}
 		};

@@ -29,12 +29,12 @@ public class ScoreboardMoveScript : MonoBehaviour
             {
                 if (transform.FindChild("Scoreboard") != null)
                 {
-                    Transform findChild = transform.FindChild("Scoreboard");
+                    Transform scoreboard = transform.FindChild("Scoreboard");
                     
-                    m_newPosition = findChild.localPosition;
+                    m_newPosition = scoreboard.localPosition;
                     m_newPosition.y -= 0.175f;
 
-                    findChild.localPosition = m_newPosition;
+                    scoreboard.localPosition = m_newPosition;
                 }
             }
         }
