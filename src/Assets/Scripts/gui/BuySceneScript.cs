@@ -39,25 +39,25 @@ public class BuySceneScript : MonoBehaviour {
 		
 		switch(MainCoreScript.currentLevel) {
 		case 44:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_FULL_GAME);
+			IABAndroid.purchaseProduct ("10000");
 			break;
 		case 555:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_1);
+			IABAndroid.purchaseProduct ("5000");
 			break;
 		case 556:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_2);
+			IABAndroid.purchaseProduct ("5001");
 			break;
 		case 557:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_3);
+			IABAndroid.purchaseProduct ("5002");
 			break;
 		case 558:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_4);
+			IABAndroid.purchaseProduct ("5003");
 			break;
 		case 559:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_5);
+			IABAndroid.purchaseProduct ("5004");
 			break;
 		case 560:
-			IABAndroid.purchaseProduct (ItemListScript.BUY_TICKET_6);
+			IABAndroid.purchaseProduct ("5005");
 			break;
 		}
 	}
